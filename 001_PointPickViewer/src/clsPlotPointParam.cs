@@ -1,0 +1,21 @@
+namespace PointPickViewer
+{
+    public class clsPlotPointParam : clsPlotBase
+    {
+        public clsPlotPointParam()
+        {
+        }
+
+        public clsData Data
+        {
+            get;
+            set;
+        }
+
+        public double Transmittance
+        {
+            get;
+            set;
+        }
+    }
+}
