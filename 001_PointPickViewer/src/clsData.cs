@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 
 using clsImgAggrPrj;
-using RemoteTrace;
 
 namespace PointPickViewer
 {

@@ -7,7 +7,6 @@ using clsImgAggrPrj;
 
 using System.Windows.Forms.DataVisualization.Charting;
 
-using RemoteTrace;
 
 namespace PointPickViewer
 {

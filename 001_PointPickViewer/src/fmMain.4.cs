@@ -6,7 +6,6 @@ using System.Drawing;
 
 using clsImgAggrPrj;
 
-using RemoteTrace;
 
 namespace PointPickViewer
 {
@@ -1311,9 +1310,9 @@ namespace PointPickViewer
 
                     //選択Outputと違う場合はエントリしない
                     emOutputType emOutput = emOutputType.NAN;
-                    if(m_arrPlotData.Count > 0)
+                    if(ltPlotData.Count > 0)
                     {
-                        emOutput = m_arrPlotData[0].OutputType;
+                        emOutput = ltPlotData[0].OutputType;
                     }
 
                     // The first file accepted fixes the output type for the rest. Later files of

@@ -214,6 +214,11 @@ namespace PointPickViewer
                 // Non means the selected text is not a known command, and nothing is sent. Only
                 // OutputData carries a point and a file list. Every other command goes out with
                 // point 0 and an empty list.
+                // The command names are parsed by the server, so nothing is sent before "Trace Start".
+                if (this.CLS_SERVER == null)
+                {
+                    return;
+                }
                 emRemoteTraceCommand emCommand = this.CLS_SERVER.getCommandToString(this.cmbDebugCommand.SelectedItem.ToString());
                 if (!emCommand.Equals(emRemoteTraceCommand.Non))
                 {
@@ -586,7 +591,7 @@ namespace PointPickViewer
 
             string[] arrFile_Sel = null;
             string sErrMsg = "";
-            if (clsGuiUtil.selectFileMulti("dat file(*.dat)|*.dat", "", out arrFile_Sel, out sErrMsg))
+            if (clsGuiUtil.selectFileMulti("dat file(*.dat)|*.dat", "", ref arrFile_Sel, ref sErrMsg))
             {
                 if (arrFile_Sel.Length == 0)
                 {
@@ -626,7 +631,7 @@ namespace PointPickViewer
                 bool bOutput = false;
                 if ((iSelectMode & (int)fmOutputSetting.emSelectMode.Graph) > 0)
                 {
-                    bOutput = fOutputPlot(out sOutMsg);
+                    bOutput = fOutputPlot(ref sOutMsg);
                     if (sOutMsg.Length > 0)
                     {
                         sMsg += sOutMsg;
@@ -637,7 +642,7 @@ namespace PointPickViewer
                 bool bOutputData = false;
                 if ((iSelectMode & (int)fmOutputSetting.emSelectMode.Data) > 0)
                 {
-                    bOutputData = fOutput3dData(out sOutMsg);
+                    bOutputData = fOutput3dData(ref sOutMsg);
                     if (sOutMsg.Length > 0)
                     {
                         sMsg += sOutMsg;

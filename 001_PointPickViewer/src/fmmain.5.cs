@@ -9,7 +9,6 @@ using System.Drawing.Imaging;
 using System.Threading;
 
 using System.Windows.Forms.DataVisualization.Charting;
-using TcpSendReceive;
 
 using clsImgAggrPrj;
 using RemoteTrance;

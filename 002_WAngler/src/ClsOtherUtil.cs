@@ -321,13 +321,13 @@ namespace WAngler
 
         /* メッセージをログ・コンソール・メッセージボックスへ出力 */
         public void HandleMessage(string sMessage,
-            bool bMsgBox, bool bLog, bool bConsole)
+            bool mbEvent = false, bool mbErr = true, bool mbForce = false)
         {
             // A log request is ignored silently when the log mode is off; the console and message
             // box outputs still happen.
-            if (bLog && m_bLogMode) { WriteOneLine(sMessage, true); }
-            if (bConsole) { Console.WriteLine(sMessage); }
-            if (bMsgBox) { clsCommonUtil.showMsg(sMessage, 0); }
+            if (mbErr && m_bLogMode) { WriteOneLine(sMessage, true); }
+            if (mbForce) { Console.WriteLine(sMessage); }
+            if (mbEvent) { clsCommonUtil.showMsg(sMessage, 0); }
         }
 
         /* 複数行のメッセージをログ・コンソール・メッセージボックスへ出力 */

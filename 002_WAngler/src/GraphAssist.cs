@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using clsImgAggrPrj;
-using RemoteTrace;
 using System.Drawing;
 using System.Collections.Generic;
 
@@ -478,7 +477,7 @@ namespace WAngler
             //データリスト初期化
             CategorySample.Clear();
         }
-        public void setAverage(emFileCategory emCat, double dAverage, double dAve0, double dAve1, int iIndex = 0)
+        public void setAverage(emFileCategory emCat, double dAverage, double dAve0 = -1, double dAve1 = -1, int iIndex = 0)
         {
             clsCategoryDataInfo cCategoryData = null;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using ImgAggrPrj;           // 画像積算プロジェクトクラスのため (clsFileItemを利用)
 
 namespace WAngler
 {

@@ -141,7 +141,7 @@ namespace WAngler {
         /// <param name="sColName"></param>
         /// <param name="dCh"></param>
         /// <param name="dChSubDark"></param>
-        public void setCh(string sColName, double dCh, double dChSubDark) {
+        public void setCh(string sColName, double dCh, double dChSubDark = 0) {
             stChCount stEnt = new stChCount(sColName, dCh, dChSubDark);
             int iIndex = IndexOfCh(sColName);
             // Replacing in place keeps the column order, so index lookups stay valid.

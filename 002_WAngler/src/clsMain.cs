@@ -5,16 +5,10 @@ using System.IO;
 using System.Windows.Forms;
 
 using clsImgAggrPrj;
-using clsImgAggrPrj.clsFileALL;
-using clsImgAggrPrj.clsCommon;
-using clsImgAggrPrj.clsConfigProcess;
-using clsImgAggrPrj.clsCalibrationProcess;
-using clsImgAggrPrj.clsFileIO;
 using System.ComponentModel;
 using System.Windows.Forms.DataVisualization.Charting;
 
 // ログ用
-using RemoteTrace;
 
 // 2020-08-04
 using System.Threading;
@@ -25,7 +19,6 @@ using System.Security.Policy;
 using System.Collections;
 
 // 2021-02-16
-using static clsImgAggrPrj.clsFitting.clsMatchPkg;
 
 namespace WAngler
 {
@@ -33,7 +26,7 @@ namespace WAngler
     public enum fuc { FUN_NULL, MASK, CALIB, REF, AVE, Sub1, Sub2, Sub3 };
     public enum emToolsExe { None, PointPickViewer };
 
-    public enum emLinkageStatus { None, Idol, Queue, Active };
+    public enum emLinkageStatus { None, Idol, Queue, Active, CheckDirectory };
 
     ///
     /// Form表示クラス
@@ -95,8 +88,8 @@ namespace WAngler
         private const int TOTALMEMORY_UPDATE = 3000;
         private class stComboInfo
         {
-            public string name;
-            public int num;
+            public string sName;
+            public double dValue;
         }
 
         private bool LOGMODE = false;
@@ -482,14 +475,6 @@ namespace WAngler
 
 
         #region ステータスコンボボックスの項目保持用構造体
-        // ステータスコンボボックスの項目保持用構造体
-        private struct stBeforeCmbValue
-        {
-            // ステータス画面のコンボボックスの名称
-            public string strName;
-            // 入力値
-            public int iValue;
-        }
         /**
          * @brief ステータスコンボボックスの項目保持用構造体
          *

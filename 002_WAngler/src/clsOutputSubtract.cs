@@ -66,7 +66,7 @@ namespace WAngler
         /// Only Background and Sample are recorded here; any other category is ignored. The
         /// concentration is kept only for Sample.
         /// </summary>
-        public void setCategoryCondition(emFileCategory emCat, string sFile, double dMulti, double dConc)
+        public void setCategoryCondition(emFileCategory emCat, string sFile, double dMulti, double dConc = 0)
         {
             switch (emCat)
             {

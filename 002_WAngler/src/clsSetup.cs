@@ -94,6 +94,10 @@ namespace WAngler
         /// </summary>
         public string[] SAVE_FILE_EXTENSION = { ".dat" };
         /// <summary>
+        /// SAVE_FILE_EXTENSION の番号
+        /// </summary>
+        public enum emSETUP_SAVE_FILE { PLOT_FILE = 0 }
+        /// <summary>
         /// 選択したフォルダのフルパス情報格納
         /// </summary>
         public string FILE_PATH = "";
@@ -593,7 +597,7 @@ namespace WAngler
             clsImgAggrPrj.clsRaxisImg cRaxis = null;
             try
             {
-                retImgAggr.m_ImgData = new ArrayList();
+                retImgAggr.m_ImgData = new List<clsImgData>();
                 //平均化処理用の配列初期化
                 retImgAggr.m_ImgData.Clear();
                 cImgAve = new clsImgAggrPrj.clsImgAggr(null, false, null);

@@ -4,7 +4,7 @@ using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
-using clsImgAgrPrj;
+using clsImgAggrPrj;
 
 namespace WAngler
 {
@@ -37,7 +37,7 @@ namespace WAngler
         private string m_sErrMsg = "";
 
         public clsSetup CLS_SETUP;
-        public clsImgAgrPrj.clsImagcsDataDispIntensitye CLS_DATAINTENSITY;
+        public clsImagcsDataDispIntensitye CLS_DATAINTENSITY;
 
         public int MarginWidth { get { return m_iMarginWidth; } }
         public int MarginHeight { get { return m_iMarginHeight; } }
@@ -249,7 +249,7 @@ namespace WAngler
         public void setDataIntensityInit(long lMinValue, long lMaxValue, long lAveValue, double dBrightScale, bool bReversal)
         {
             //画像の強度
-            CLS_DATAINTENSITY = new clsImgAgrPrj.clsImagcsDataDispIntensitye(CLS_SETUP,
+            CLS_DATAINTENSITY = new clsImagcsDataDispIntensitye(CLS_SETUP,
                                                                             lMinValue,
                                                                             lMaxValue,
                                                                             lAveValue,

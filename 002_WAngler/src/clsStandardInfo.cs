@@ -6,7 +6,6 @@ using clsImgAggrPrj;
 using System.Windows.Forms;
 using System.IO;
 
-using RemoteTrace;
 
 namespace WAngler
 {

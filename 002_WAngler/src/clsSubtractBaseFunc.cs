@@ -2,22 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using clsImgAggrPrj;
-using RemoteTrace;
 
 namespace WAngler
 {
-    #region "各引き算処理radio情報"
-    /// <summary>
-    /// 引き算処理
-    /// </summary>
-    public enum emSubtractType
-    {
-        /// <summary>引き算３項</summary>
-        Subtract_3 = 0,
-        /// <summary>引き算（従来）</summary>
-        Subtract_2
-    }
-    #endregion
 
 
     #region "クラス"| "引算ベースCLS"

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using CHT = System.Windows.Forms.DataVisualization;
 
 using clsImgAggrPrj;
-using clsAN000450;
 using System.Diagnostics.CodeAnalysis;
 
 namespace WAngler

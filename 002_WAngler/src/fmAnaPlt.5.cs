@@ -14,7 +14,6 @@ using System.Threading;
 using System.Windows.Forms.DataVisualization.Charting;
 
 using clsImgAggrPrj;
-using RemoteTrace;
 
 namespace WAngler
 {

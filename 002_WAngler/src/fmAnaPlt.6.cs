@@ -335,8 +335,8 @@ namespace WAngler
 
         private void lblPlt_SetValue(double dX = double.NaN, double dY = double.NaN)
         {
-            String strX = this.DEF_STR;
-            String strY = this.DEF_STR;
+            String strX = DEF_STR;
+            String strY = DEF_STR;
             // Called with no arguments, both values are NaN and the labels show DEF_STR. Values
             // that fail checkDoubleValueEnable show DEF_STR too.
             if (clsCommonUtil.checkDoubleValueEnable(dX))
@@ -353,8 +353,8 @@ namespace WAngler
 
         private void lblPltHeader_Init(bool bDef)
         {
-            this.lblPltXHeader.Text = this.DEF_STR;
-            this.lblPltYHeader.Text = this.DEF_STR;
+            this.lblPltXHeader.Text = DEF_STR;
+            this.lblPltYHeader.Text = DEF_STR;
 
             string str = "";
             // Only the X header gets the "Log" prefix.
@@ -896,7 +896,7 @@ namespace WAngler
 
         private void chtMain_MouseLeave(object sender, System.EventArgs e)
         {
-            this.lblPltFile.Text = this.DEF_STR;
+            this.lblPltFile.Text = DEF_STR;
             this.lblPlt_SetValue();
             m_bChartPointVal = false;
         }

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.IO;
-using RemoteTrace;
 using clsImgAggrPrj;
 using System.Collections.Generic;
 
@@ -142,7 +141,7 @@ namespace WAngler
         /// <summary>
         /// プロット情報
         /// </summary>
-        private stLinkageExternalExe m_stLinkageExe = null;
+        private stLinkageExternalExe m_stLinkageExe = new stLinkageExternalExe();
 
         //右クリックメニューの挿入フラグ
         private bool m_bInsert;

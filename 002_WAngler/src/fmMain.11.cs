@@ -5,7 +5,6 @@ using System.IO;
 using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using RemoteTraceCopyPortable;
 using clsImgAggrPrj;
 
 namespace WAngler
@@ -76,7 +75,7 @@ namespace WAngler
             if (e.ColumnIndex == 1)
             {
                 string sMes = "";
-                if (!fChkAddCategoryFile(out sMes))
+                if (!fChkAddCategoryFile(ref sMes))
                 {
                     clsCommonUtil.showMsg(sMes);
                     return;
@@ -228,7 +227,7 @@ namespace WAngler
 
             clsFacility cF = new clsFacility();
             if (!CLS_SETUP.CLS_CONF_PRC.getFacilityInfo(cmbFacility.SelectedItem.ToString(),
-                emFacilitySearch.NAME, out cF)) 
+                emFacilitySearch.NAME, ref cF)) 
             {  return; }
             
             sExtName = cF.Extension;
@@ -368,7 +367,7 @@ namespace WAngler
         {
             Console.WriteLine("btnRefine_Click");
             string sMes = "";
-            if (!fChkRefineCalibration(out sMes))
+            if (!fChkRefineCalibration(ref sMes))
             {
                 clsCommonUtil.showMsg(sMes);
                 return;
@@ -476,7 +475,7 @@ namespace WAngler
         private void btnRegist_Click(object sender, EventArgs e)
         {
             string sMes = "";
-            if (!fChkRegistCalibration(out sMes))
+            if (!fChkRegistCalibration(ref sMes))
             {
                 clsCommonUtil.showMsg(sMes);
                 return;
@@ -581,7 +580,7 @@ namespace WAngler
             {
                 clsFacility cF = null;
                 if (!CLS_SETUP.CLS_CONF_PRC.getFacilityInfo(cmbFacility.SelectedItem.ToString(),
-                    emFacilitySearch.NAME, out cF))
+                    emFacilitySearch.NAME, ref cF))
                 { return; }
                 CLS_SETUP.cmbCol_SetItem(cmbNormCol, cmbFacility.SelectedItem.ToString(), false);
                 fSendFacilityToOtherControl(cmbFacility.SelectedItem.ToString(), emTabMainIndex.Averaging);
@@ -623,7 +622,7 @@ namespace WAngler
              if (!CLS_SETUP.AUTORUN_ON)
              {
                  // 加算処理に必要なパラメータのチェック
-                 if (!fChkProcessParam(true, out sMes))
+                 if (!fChkProcessParam(true, ref sMes))
                  {
                      clsCommonUtil.showMsg(sMes);
                      return;   // ここで終わり
@@ -667,7 +666,7 @@ namespace WAngler
                 if(FacilityName.Length > 0)
                 {
                 if (CLS_SETUP.CLS_CONF_PRC.getFacilityInfo(FacilityName.ToString(), 
-                    emFacilitySearch.NAME, out cF)) 
+                    emFacilitySearch.NAME, ref cF)) 
                 { sFacilId = cF.Id; }
                 if (Col0Name.Length > 0)
                 {
@@ -733,7 +732,7 @@ namespace WAngler
                     cF = null;
                     if (m_stAutorunInfo.sFacilityId.Length > 0 
                         && (CLS_SETUP.CLS_CONF_PRC.getFacilityInfo(m_stAutorunInfo.sFacilityId, 
-                            emFacilitySearch.ID, out cF)))
+                            emFacilitySearch.ID, ref cF)))
                     {
                         fSendFacilityToOtherControl(cF.Name, emTabMainIndex.Averaging);
                     }
@@ -754,7 +753,7 @@ namespace WAngler
                     {
                         cC = null;
                         if (CLS_SETUP.CLS_CONF_PRC.getCounterFileInfo(m_stAutorunInfo.sCol0Id,
-                            emCounterFileSearch.ID, out cC))
+                            emCounterFileSearch.ID, ref cC))
                         {
                             fSendColToOtherControl(0, cC.Name, emTabMainIndex.Averaging);
                         }
@@ -763,7 +762,7 @@ namespace WAngler
                     {
                         cC = null;
                         if (CLS_SETUP.CLS_CONF_PRC.getCounterFileInfo(
-                            m_stAutorunInfo.sCol1Id, emCounterFileSearch.ID, out cC))
+                            m_stAutorunInfo.sCol1Id, emCounterFileSearch.ID, ref cC))
                         {
                             fSendColToOtherControl(1, cC.Name, emTabMainIndex.Averaging);
                         }
@@ -820,7 +819,7 @@ namespace WAngler
                 sMes = "-->> Autorun-mode Start.";
                 CLS_LOG.WriteOneLine(sMes);
                 arrLog.Clear();
-                fSetAveSettingLog(out arrLog);
+                fSetAveSettingLog(ref arrLog);
                 CLS_LOG.Write(arrLog.ToArray());
 
                 // Both timer intervals are set before fSetAutorunMode and fAutoProcess run. tmAuto
@@ -887,7 +886,7 @@ namespace WAngler
             // current entries.
             fChgAverageListAll();
 
-            if (!fChkProcessParam(false, out sMes))
+            if (!fChkProcessParam(false, ref sMes))
             {
                 clsCommonUtil.showMsg(sMes);
                 return;   // ここで終わり
@@ -905,7 +904,7 @@ namespace WAngler
                                         emAbsBaseType.NON, 0, "", "", "", "");
             fSetConfAverage();
             arrLog.Clear();
-            fSetAveSettingLog(out arrLog);
+            fSetAveSettingLog(ref arrLog);
             CLS_LOG.Write(arrLog.ToArray());
             fLockBtn(false);
 
@@ -933,7 +932,7 @@ namespace WAngler
         private void btnAveInBrowse_Click(object sender, EventArgs e)
         {
             string sDir = "";
-            clsGuiUtil.selectFolder(txtAveInputPath.Text.Trim(), out sDir);
+            clsGuiUtil.selectFolder(txtAveInputPath.Text.Trim(), ref sDir);
             txtAveInputPath.Text = sDir;
             txtAveInputPath.Focus();
         }
@@ -946,7 +945,7 @@ namespace WAngler
         private void btnAveOutBrowse_Click(object sender, EventArgs e)
         {
             string sDir = "";
-            clsGuiUtil.selectFolder(txtAveOutputPath.Text.Trim(), out sDir);
+            clsGuiUtil.selectFolder(txtAveOutputPath.Text.Trim(), ref sDir);
             txtAveOutputPath.Text = sDir;
             txtAveOutputPath.Focus();
         }
@@ -969,7 +968,7 @@ namespace WAngler
             }
             clsFacility cF = new clsFacility();
             if (!CLS_SETUP.CLS_CONF_PRC.getFacilityInfo(cmbFacility.SelectedItem.ToString(),
-                emFacilitySearch.NAME, out cF)) { return; }
+                emFacilitySearch.NAME, ref cF)) { return; }
             // Builds a file-dialog filter of the form "counter file(*.ext)|*.ext" from the
             // facility extension.
             sExt = sExt + cF.Extension + ")|*" + cF.Extension;
@@ -985,7 +984,7 @@ namespace WAngler
             }
             string sFile = "";
             string sPath = "";
-            if (clsGuiUtil.selectFileOne(sExt, sBaseFile, out sFile, out sPath))
+            if (clsGuiUtil.selectFileOne(sExt, sBaseFile, ref sFile, ref sPath))
             {
                 tBox.Text = sFile;
                 tBox.Focus();

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows.Forms;
 using clsImgAggrPrj;
 using System.IO;
-using RemoteTrace;
 
 namespace WAngler
 {

@@ -70,7 +70,7 @@ namespace WAngler
 
             // 設定種別に処理が無いなら、処理エリアを初期化する。
             if (CLS_SETUP.CLS_CONF_PRC.checkSettingType(
-                iSettingType, emSettingType.Averaging) == false)
+                iSettingType, emSettingType.Subtract1) == false)
             {
                 CLS_SETUP.CLS_CONF_PRC.CONFIG_INFO.DatAverageInputFolder = "";
                 CLS_SETUP.CLS_CONF_PRC.CONFIG_INFO.DatAverageOutputFolder = "";

@@ -12,7 +12,6 @@ namespace WAngler
   using System.Text.RegularExpressions;
   using System.Windows.Forms;
 
-  using ComThreadSrv;
 
   partial class fmMain
   {

@@ -1,5 +1,4 @@
 using clsImgAggrPrj;
-using RemoteTrace;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

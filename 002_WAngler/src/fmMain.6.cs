@@ -435,8 +435,8 @@ namespace WAngler
                 {
                     return bRes;
                 }
-                long llH = ((clsImgData)CLS_SETUP.CLS_IMG_OPE.m_ImgData[0]).Height;
-                long llW = ((clsImgData)CLS_SETUP.CLS_IMG_OPE.m_ImgData[0]).Width;
+                long llH = (long)((clsImgData)CLS_SETUP.CLS_IMG_OPE.m_ImgData[0]).Height;
+                long llW = (long)((clsImgData)CLS_SETUP.CLS_IMG_OPE.m_ImgData[0]).Width;
                 string lcFName = ((clsImgData)CLS_SETUP.CLS_IMG_OPE.m_ImgData[0]).FileName;
                 // The mask is indexed [x, y], width first.
                 bool[,] mask = new bool[llW, llH];

@@ -646,12 +646,12 @@ namespace WAngler
             // Only the column names are used here. When a counter is null, its name stays empty.
             if ((object)cCount0 != null)
             {
-                int iCol = cCount0.Id;
+                string iCol = cCount0.Id;
                 strCol = cCount0.Name;
             }
             if ((object)cCount1 != null)
             {
-                int iCol1 = cCount1.Id;
+                string iCol1 = cCount1.Id;
                 strCol1 = cCount1.Name;
             }
 

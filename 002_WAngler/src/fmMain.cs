@@ -8,7 +8,6 @@ namespace WAngler
     using System.Diagnostics;
     using System.Drawing.Drawing2D;
     using clsImgAggrPrj;
-    using RemoteTrace;
     using System.Drawing.Printing;
 
     using System.Windows.Forms.DataVisualization.Charting;

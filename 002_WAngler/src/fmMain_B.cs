@@ -595,7 +595,7 @@ namespace WAngler
             btnCalSave.Enabled = bEnable;
         }
 
-        public void fLockBtn(bool flg, bool auto) {
+        public void fLockBtn(bool flg, bool auto = false) {
             // This conditional enable is overridden a few lines below, where btnMskSave is set
             // unconditionally.
             if (null != CLS_SETUP.CLS_IMG_OPE.m_ImgData) {

@@ -1,5 +1,3 @@
-using ImgAggrPrj;
-using WAngler_Common;
 
 namespace WAngler
 {

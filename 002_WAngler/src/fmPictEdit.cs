@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 
 using clsImgAggrPrj;
-using RemoteTrace;
 
 namespace WAngler
 {

@@ -1,4 +1,5 @@
 using System;
+using clsImgAggrPrj;
 
 namespace WAngler{
     /// <summary>

@@ -635,8 +635,8 @@ namespace WAngler
             // The minimum zoom fits the larger side of the image, margins included, into the main
             // box. For example, width 1000 plus 2*50 margin = 1100 and height 800 plus 2*50 = 900.
             // The larger is 1100, and 370/1100*100 = 33.6, which rounds to 34%.
-            uint uWidth = PBX_MAIN.WidthBase + ((uint)(PBX_MAIN.MarginWidth * 2));
-            uint uHeight = PBX_MAIN.HeightBase + ((uint)(PBX_MAIN.MarginHeight * 2));
+            uint uWidth = (uint)PBX_MAIN.WidthBase + ((uint)(PBX_MAIN.MarginWidth * 2));
+            uint uHeight = (uint)PBX_MAIN.HeightBase + ((uint)(PBX_MAIN.MarginHeight * 2));
             uint uOrg = uWidth;
             if (uWidth < uHeight)
             {
@@ -1694,9 +1694,9 @@ namespace WAngler
                 // Any error is reported through retErr, and the return value stays false.
                 retBool = (bool[,])PBX_MAIN.CLS_SETUP.MASK_DATA.Clone();
 
-                for (int iy = 0; iy < PBX_MAIN.HeightBase; iy++)
+                for (int iy = 0; iy < (long)PBX_MAIN.HeightBase; iy++)
                 {
-                    for (int ix = 0; ix < PBX_MAIN.WidthBase; ix++)
+                    for (int ix = 0; ix < (long)PBX_MAIN.WidthBase; ix++)
                     {
                         if ((retBool[ix, iy] == false) && (IMG_PROCESS_ARR[ix, iy]))
                         {
@@ -2488,7 +2488,7 @@ namespace WAngler
                         chtVertical.Series.Clear();
                         iPos = trbHorizontal.Value;
                         Point posAct = m_cPictImage.getActualPositionToMain(iPos, 0, false);
-                        if (posAct.X >= 0 && posAct.X <= m_cPictImage.MainWidth)
+                        if (posAct.X >= 0 && posAct.X <= (long)m_cPictImage.MainWidth)
                         {
                             this.drawGraph(false, posAct.X);
                         }
@@ -2506,7 +2506,7 @@ namespace WAngler
                         iPos = trbVertical.Maximum - trbVertical.Value;
                         Point posAct = m_cPictImage.getActualPositionToMain(0, iPos, false);
                         if (posAct.Y >= 0 && posAct.
-                                        Y <= m_cPictImage.MainHeight)
+                                        Y <= (long)m_cPictImage.MainHeight)
                         {
                             this.drawGraph(true, posAct.Y);
                         }

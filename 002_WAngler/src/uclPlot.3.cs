@@ -281,7 +281,7 @@ namespace WAngler
 			bool bRet = false;
 
 			retSame = false;
-			if (!clsCommonUtil.getFileExtension(file).Equals(CLS_SETUP.SAVE_FILE_EXTENSION[(int)CLS_SETUP.emSETUP_SAVE_FILE.PLOT_FILE]))
+			if (!clsCommonUtil.getFileExtension(file).Equals(CLS_SETUP.SAVE_FILE_EXTENSION[(int)clsSetup.emSETUP_SAVE_FILE.PLOT_FILE]))
 			{
 				return bRet;
 			}

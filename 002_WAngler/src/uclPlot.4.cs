@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 
 using clsImgAggrPrj;
-using clsRemoteTrace;
 
 using System.Windows.Forms.DataVisualization.Charting;
 
@@ -771,7 +770,7 @@ namespace WAngler
         /// bDef shows the placeholder DEF_STR instead of the number. An empty text is shown as
         /// DEF_STR as well.
         /// </summary>
-        private void lbl_SetDouble(Label lbl, double dValue, string sFormat, bool bDef)
+        private void lbl_SetDouble(Label lbl, double dValue, string sFormat, bool bDef = false)
         {
             string sValue = DEF_STR;
             if(bDef == false)

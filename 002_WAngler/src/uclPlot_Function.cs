@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Text.RegularExpressions;
 
-using RemoteTrace;
 using clsImgAggrPrj;
 
 
@@ -793,7 +792,7 @@ namespace WAngler
         /// <summary>
         ///グラフ作成 
         /// </summary>
-        public void drawPlotFileList(int iSelectTab, bool bMaxView)
+        public void drawPlotFileList(int iSelectTab, bool bMaxView = false)
         {
             int iResFlg = 0;
             string sErr = "";

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using clsImgAggrPrj;
-using RemoteTrace;
 namespace WAngler
 {
     /// <summary>

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Linq;
 
 using clsImgAggrPrj;
-using RemoteTrace;
 
 
 namespace WAngler

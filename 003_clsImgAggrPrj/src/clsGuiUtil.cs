@@ -353,12 +353,12 @@ namespace clsImgAggrPrj
         /// </summary>
         /// <param name="lbl">   :　ラベル          </param>
         /// <param name="dNum" > : 書込内容          </param>
-        public static void lblFileNum_SetText(Label lbl, int iFileNum, bool bDef)
+        public static void lblFileNum_SetText(Label lbl, int iFileNum, bool initFlag = false)
         {
-            // When bDef is true the placeholder "---" is shown and iFileNum is ignored.
+            // When initFlag is true the placeholder "---" is shown and iFileNum is ignored.
             string sText = DEF_STR;
 
-            if (!bDef)
+            if (!initFlag)
             {
                 sText = clsCommonUtil.getFileNumStr(iFileNum);
             }
@@ -384,7 +384,7 @@ namespace clsImgAggrPrj
         /// </summary>
         /// <param name="lbl">   :　ラベル          </param>
         /// <param name="dNum" > : 書込内容          </param>
-        public static void lblFileNum_SetText(Label lbl, Control ctrlLeftEnd, int iFileNum, bool bDef)
+        public static void lblFileNum_SetText(Label lbl, Control ctrlLeftEnd, int iFileNum, bool bDef = false)
         {
             // Right edge of the reference control, used as the alignment point for the label.
             int iLeftEnd = ctrlLeftEnd.Left + ctrlLeftEnd.Width;
@@ -722,7 +722,7 @@ namespace clsImgAggrPrj
         /// </summary>
         /// <param name="lbl">   :　ラベル          </param>
         /// <param name="sFormat" > : フォーマット(e)Exp    例0.0e00      </param>
-        public static void lbl_SetTextDouble(Label lbl, double dValue, string sFormat, bool bDef)
+        public static void lbl_SetTextDouble(Label lbl, double dValue, string sFormat, bool bDef = false)
         {
             string sText = DEF_STR;
 

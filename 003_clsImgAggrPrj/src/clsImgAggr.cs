@@ -19,7 +19,7 @@ namespace clsImgAggrPrj
         public string MASK_NAME = "";
 
         /// <summary>画像データおよび計算結果保存リスト</summary>
-        public ArrayList m_ImgData;
+        public List<clsImgData> m_ImgData;
         
         public bool[,] bMaskArr;
 

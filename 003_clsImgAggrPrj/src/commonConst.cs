@@ -27,6 +27,7 @@ namespace clsImgAggrPrj
         r = 7,
         /// <summary>ピクセルカウント</summary>
         Count = 8,
+        NONE = None, NAN = None, UNKNOWN = None, Null = None, none = None, Error = None,
     }
 
     /// <summary>
@@ -43,6 +44,8 @@ namespace clsImgAggrPrj
         /// ファイル名から決める
         /// </summary>
         Name,
+        ID = Id, id = Id, CounterNo = Id, Disturbed = Id, No = Id, Number = Id,
+        FileName = Name, File = Name, FilePath = Name, FileNameToCounterData = Name,
     }
 
     public enum emFileTypeSearch
@@ -56,6 +59,7 @@ namespace clsImgAggrPrj
         /// Idから決める
         /// </summary>
         Id,
+        byTypeId = Id,
     }
 
     public enum emFacilitySearch
@@ -73,6 +77,7 @@ namespace clsImgAggrPrj
         /// 拡張子から決める
         /// </summary>
         Extension,
+        ID = Id, id = Id, NAME = Name, bySelectName = Name,
     }
 
     /// <summary>
@@ -119,7 +124,10 @@ namespace clsImgAggrPrj
         /// <summary>
         /// 全て
         /// </summary>
-        All = 0xFF
+        All = 0xFF,
+        STTYPE_BASIC = Common, STTYPE_AVERAGINGS = Averaging, STTYPE_SUBTRACT1 = Subtract1, STTYPE_SUBTRACT2 = Subtract2,
+        STTYPE_SUBTRACT3 = Subtract3, STTYPE_ABS_W = AbsW, STTYPE_ABS_GC = AbsGc, STTYPE_AUTORUN = Autorun,
+        FileType = Common, Mask = Averaging, Sequential = Subtract2, Sub3 = Subtract3, AbsGC = AbsGc,
     }
 
     /// <summary>
@@ -133,6 +141,7 @@ namespace clsImgAggrPrj
         /// </summary>
         None = 0,
         Water,
-        GlassyCarbon
+        GlassyCarbon,
+        NON = None, Absolute = None,
     }
 }

@@ -24,5 +24,8 @@ namespace clsImgAggrPrj
         TwoColorGradation, // ModeH
         ThreeColorGradation, // ModeI
         FourColorGradation, // ModeJ
+        Type09 = ThreeColorGradation,
+        Red2Blue = Hue,
+        CR_YG_BV_CM = Hue,
     }
 }

@@ -1,8 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using clsImgAggrPrj;
 
-namespace ObraRel
+namespace WAngler
 {
     /// <summary>
     /// Holds one loaded measurement result file: header details plus the numeric rows, kept sorted
