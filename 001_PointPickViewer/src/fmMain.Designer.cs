@@ -263,6 +263,7 @@ namespace PointPickViewer
       // splitChart.Panel1
       // 
       this.splitChart.Panel1.Controls.Add(this.pnlSlope);
+      this.splitChart.Panel1.Controls.Add(this.lblTotalPoint);
       this.splitChart.Panel1.Controls.Add(this.lblMainPrev);
       this.splitChart.Panel1.Controls.Add(this.lblMainNext);
       this.splitChart.Panel1.Controls.Add(this.lblMainTitle);
@@ -324,7 +325,7 @@ namespace PointPickViewer
       // ckbLogX
       // 
       this.ckbLogX.AutoSize = true;
-      this.ckbLogX.Location = new System.Drawing.Point(400, 6);
+      this.ckbLogX.Location = new System.Drawing.Point(420, 6);
       this.ckbLogX.Name = "ckbLogX";
       this.ckbLogX.Text = "Log X";
       this.ckbLogX.UseVisualStyleBackColor = true;
@@ -332,7 +333,7 @@ namespace PointPickViewer
       // ckbLogY
       // 
       this.ckbLogY.AutoSize = true;
-      this.ckbLogY.Location = new System.Drawing.Point(465, 6);
+      this.ckbLogY.Location = new System.Drawing.Point(482, 6);
       this.ckbLogY.Name = "ckbLogY";
       this.ckbLogY.Text = "Log Y";
       this.ckbLogY.UseVisualStyleBackColor = true;
@@ -378,10 +379,9 @@ namespace PointPickViewer
       this.pnlSlope.Controls.Add(this.btnReset);
       this.pnlSlope.Controls.Add(this.lblInclination);
       this.pnlSlope.Controls.Add(this.lblRotation);
-      this.pnlSlope.Controls.Add(this.lblTotalPoint);
-      this.pnlSlope.Location = new System.Drawing.Point(438, 280);
+      this.pnlSlope.Location = new System.Drawing.Point(420, 318);
       this.pnlSlope.Name = "pnlSlope";
-      this.pnlSlope.Size = new System.Drawing.Size(112, 106);
+      this.pnlSlope.Size = new System.Drawing.Size(130, 70);
       this.pnlSlope.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
       // 
       // btnUp
@@ -418,7 +418,7 @@ namespace PointPickViewer
       // 
       // btnReset
       // 
-      this.btnReset.Location = new System.Drawing.Point(2, 72);
+      this.btnReset.Location = new System.Drawing.Point(78, 44);
       this.btnReset.Name = "btnReset";
       this.btnReset.Size = new System.Drawing.Size(50, 22);
       this.btnReset.Text = "Reset";
@@ -427,21 +427,21 @@ namespace PointPickViewer
       // lblInclination
       // 
       this.lblInclination.AutoSize = true;
-      this.lblInclination.Location = new System.Drawing.Point(60, 74);
+      this.lblInclination.Location = new System.Drawing.Point(78, 6);
       this.lblInclination.Name = "lblInclination";
       this.lblInclination.Text = "Inc: 8";
       // 
       // lblRotation
       // 
       this.lblRotation.AutoSize = true;
-      this.lblRotation.Location = new System.Drawing.Point(60, 89);
+      this.lblRotation.Location = new System.Drawing.Point(78, 24);
       this.lblRotation.Name = "lblRotation";
       this.lblRotation.Text = "Rot: 9";
       // 
       // lblTotalPoint
       // 
       this.lblTotalPoint.AutoSize = true;
-      this.lblTotalPoint.Location = new System.Drawing.Point(77, 4);
+      this.lblTotalPoint.Location = new System.Drawing.Point(300, 8);
       this.lblTotalPoint.Name = "lblTotalPoint";
       this.lblTotalPoint.Text = "";
       // 
@@ -727,7 +727,7 @@ namespace PointPickViewer
       this.dgvFileList.Location = new System.Drawing.Point(565, 134);
       this.dgvFileList.Name = "dgvFileList";
       this.dgvFileList.ReadOnly = true;
-      this.dgvFileList.RowTemplate.Height = 18;
+      this.dgvFileList.RowTemplate.Height = 20;
       this.dgvFileList.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
       this.dgvFileList.Size = new System.Drawing.Size(230, 330);
       // 
@@ -872,11 +872,11 @@ namespace PointPickViewer
       this.cmbDebugCommand.FormattingEnabled = true;
       this.cmbDebugCommand.Location = new System.Drawing.Point(70, 20);
       this.cmbDebugCommand.Name = "cmbDebugCommand";
-      this.cmbDebugCommand.Size = new System.Drawing.Size(125, 20);
+      this.cmbDebugCommand.Size = new System.Drawing.Size(105, 20);
       // 
       // btnDebugSend
       // 
-      this.btnDebugSend.Location = new System.Drawing.Point(200, 18);
+      this.btnDebugSend.Location = new System.Drawing.Point(180, 18);
       this.btnDebugSend.Name = "btnDebugSend";
       this.btnDebugSend.Size = new System.Drawing.Size(60, 24);
       this.btnDebugSend.Text = "Send";
@@ -893,20 +893,20 @@ namespace PointPickViewer
       // 
       this.ntbDebugPoint.Location = new System.Drawing.Point(70, 48);
       this.ntbDebugPoint.Name = "ntbDebugPoint";
-      this.ntbDebugPoint.Size = new System.Drawing.Size(125, 19);
+      this.ntbDebugPoint.Size = new System.Drawing.Size(105, 19);
       this.ntbDebugPoint.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
       // 
       // label4
       // 
       this.label4.AutoSize = true;
-      this.label4.Location = new System.Drawing.Point(200, 51);
+      this.label4.Location = new System.Drawing.Point(180, 51);
       this.label4.Name = "label4";
       this.label4.Text = "Files";
       // 
       // lblDebugFileNum
       // 
       this.lblDebugFileNum.AutoSize = true;
-      this.lblDebugFileNum.Location = new System.Drawing.Point(232, 51);
+      this.lblDebugFileNum.Location = new System.Drawing.Point(210, 51);
       this.lblDebugFileNum.Name = "lblDebugFileNum";
       this.lblDebugFileNum.Text = "0 files";
       // 
@@ -926,9 +926,9 @@ namespace PointPickViewer
       this.dgvDebugSendData.Location = new System.Drawing.Point(8, 75);
       this.dgvDebugSendData.Name = "dgvDebugSendData";
       this.dgvDebugSendData.ReadOnly = true;
-      this.dgvDebugSendData.RowTemplate.Height = 18;
+      this.dgvDebugSendData.RowTemplate.Height = 20;
       this.dgvDebugSendData.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-      this.dgvDebugSendData.Size = new System.Drawing.Size(252, 105);
+      this.dgvDebugSendData.Size = new System.Drawing.Size(232, 105);
       // 
       // clDbNo
       // 
@@ -954,7 +954,7 @@ namespace PointPickViewer
       this.txtDebug.ReadOnly = true;
       this.txtDebug.BackColor = System.Drawing.SystemColors.Window;
       this.txtDebug.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-      this.txtDebug.Size = new System.Drawing.Size(252, 112);
+      this.txtDebug.Size = new System.Drawing.Size(232, 112);
       // 
       // dgvColorTable
       // 
@@ -971,12 +971,12 @@ namespace PointPickViewer
             this.clR,
             this.clG,
             this.clB});
-      this.dgvColorTable.Location = new System.Drawing.Point(265, 20);
+      this.dgvColorTable.Location = new System.Drawing.Point(245, 20);
       this.dgvColorTable.Name = "dgvColorTable";
       this.dgvColorTable.ReadOnly = true;
-      this.dgvColorTable.RowTemplate.Height = 18;
+      this.dgvColorTable.RowTemplate.Height = 20;
       this.dgvColorTable.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-      this.dgvColorTable.Size = new System.Drawing.Size(108, 278);
+      this.dgvColorTable.Size = new System.Drawing.Size(128, 278);
       // 
       // clClr
       // 
@@ -992,7 +992,7 @@ namespace PointPickViewer
       this.clR.Name = "clR";
       this.clR.ReadOnly = true;
       this.clR.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
-      this.clR.Width = 25;
+      this.clR.Width = 26;
       // 
       // clG
       // 
@@ -1000,7 +1000,7 @@ namespace PointPickViewer
       this.clG.Name = "clG";
       this.clG.ReadOnly = true;
       this.clG.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
-      this.clG.Width = 25;
+      this.clG.Width = 26;
       // 
       // clB
       // 
@@ -1008,7 +1008,7 @@ namespace PointPickViewer
       this.clB.Name = "clB";
       this.clB.ReadOnly = true;
       this.clB.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
-      this.clB.Width = 25;
+      this.clB.Width = 26;
       // 
       // pnlAction
       // 
@@ -1060,7 +1060,7 @@ namespace PointPickViewer
       this.dgvAtentionItem.Location = new System.Drawing.Point(5, 36);
       this.dgvAtentionItem.Name = "dgvAtentionItem";
       this.dgvAtentionItem.ReadOnly = true;
-      this.dgvAtentionItem.RowTemplate.Height = 18;
+      this.dgvAtentionItem.RowTemplate.Height = 20;
       this.dgvAtentionItem.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
       this.dgvAtentionItem.Size = new System.Drawing.Size(288, 104);
       // 
