@@ -211,12 +211,6 @@ namespace PointPickViewer
                     return;
                 }
 
-                // The command names are parsed by the server, so nothing is sent before "Trace Start".
-                if (this.CLS_SERVER == null)
-                {
-                    return;
-                }
-
                 // Non means the selected text is not a known command, and nothing is sent. Only
                 // OutputData carries a point and a file list. Every other command goes out with
                 // point 0 and an empty list.

@@ -1008,6 +1008,9 @@ namespace WAngler
 		/// </summary>
 		private void fSetArrAnalysisListToMem()
 		{
+			// Cells written here must not fire the check-column handler (Mono raises
+			// CellValueChanged for an equal value too), which would read back the old factor.
+			m_bInsert = true;
 			for(int i = 0; i < m_arrAnalysisList.Count; i++){
 				clsAnalysisInfo cArrAna = m_arrAnalysisList[i];
 				for(int j = 0; j < dgPltFileList.Rows.Count; j++){
@@ -1031,6 +1034,7 @@ namespace WAngler
 				m_arrAnalysisList.RemoveAt(i);
 				m_arrAnalysisList.Insert(i, cArrAna);
 			}
+			m_bInsert = false;
 		}
 		#endregion
 		#region 解析関連

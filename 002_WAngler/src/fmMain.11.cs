@@ -676,12 +676,11 @@ namespace WAngler
                 {
                     sCountId1 = CLS_SETUP.CLS_CONF_PRC.getCounterFileId(cF.Id, Col1Name);
                 }
-                
+                }
                 
                 // samplecounter
                 m_cAutorunBaseSample = new clsCategoryDataInfo(null);
                 m_cAutorunBaseSample.Category = emFileCategory.Sample;
-            }
 
                 fmAutorunSetting fRun = new fmAutorunSetting(this, 
                                             CLS_SETUP, CLS_LOG, m_stCalibrationDetector, 

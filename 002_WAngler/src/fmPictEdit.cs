@@ -1546,9 +1546,10 @@ namespace WAngler
 
 
 
-            DialogResult = DialogResult.OK;
             string msg = "- Mask data regist ...OK.";
             CLS_LOG.WriteOneLine(msg);
+            // Logged first: under Mono, setting DialogResult on a modal form closes it at once.
+            DialogResult = DialogResult.OK;
 
             Close();
         }

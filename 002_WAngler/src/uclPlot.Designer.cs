@@ -538,7 +538,10 @@ namespace WAngler
           cResEx = getExcerptPlotDataMode(m_emPlotMode);
           cResEx.arrParam[e.RowIndex].bPlot = bFlg;
         }
+        // Mono raises CellValueChanged again for the same value; m_bInsert stops the loop.
+        m_bInsert = true;
         dgvPlotFile_Set(e.RowIndex, cRes.Params[e.RowIndex]);
+        m_bInsert = false;
         int iFlg = checkMainPlotFlg(m_emPlotMode);
         clsImgAggrPrj.clsGuiUtil.BeginUpdate(tabPlot);
         chtExcerpt.Series.Clear();

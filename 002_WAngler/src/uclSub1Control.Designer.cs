@@ -698,7 +698,7 @@ namespace WAngler
 			// uclSub1Control
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
 			this.BackColor = System.Drawing.Color.Transparent;
 			this.Controls.Add(this.grpSubtraction);
 			this.Controls.Add(this.grpDatAverage);

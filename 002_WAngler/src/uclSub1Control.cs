@@ -2759,7 +2759,7 @@ namespace WAngler
 					if (d != m_dBeforeEnter)
 					{
 						// サンプルdgvなら
-						if (dgv.Name.Equals("dgSmplFile"))
+						if (dgv.Name.Equals("dgvSample"))
 						{
 							// class更新
 							setArrSubSampleList();

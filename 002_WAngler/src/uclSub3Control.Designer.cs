@@ -897,7 +897,7 @@ namespace WAngler
             // uclSub3Control
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.Controls.Add(this.btnSubtract);
             this.Controls.Add(this.grpBase);
             this.Name = "uclSub3Control";

@@ -3620,9 +3620,7 @@ namespace WAngler
                 {
                     if (dVal != m_dBeforeEnter)
                     {
-                        // No grid in this control is named "dgSmplFile", so this rebuild never
-                        // runs from here; dgvSample_Leave does it instead.
-                        if (dgv.Name.Equals("dgSmplFile"))
+                        if (dgv.Name.Equals("dgvSample"))
                         {
                             // 変更があったので、登録減算サンプルリストを更新
                             this.setArrSubSampleList();
