@@ -1369,7 +1369,7 @@ namespace WAngler
             // fmPictEdit
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.ClientSize = new System.Drawing.Size(1623, 521);
             this.Controls.Add(this.pnlAction);
             this.Controls.Add(this.pnlBright);

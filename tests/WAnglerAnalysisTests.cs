@@ -1,0 +1,209 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// WAngler's analysis windows, plot viewer and menus, driven through their own handlers.
+    /// </summary>
+    public class WAnglerAnalysisTests
+    {
+        static object call(object o, string sName, params object[] args)
+        {
+            return o.GetType().GetMethod(sName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
+        }
+
+        static T get<T>(object o, string sName)
+        {
+            return (T)o.GetType().GetField(sName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        /// <summary>Subtract-type dat file of I = I0 exp(-q^2 Rg^2 / 3), q = 0.002 .. 0.08.</summary>
+        static string writeGuinierDat(double dI0, double dRg)
+        {
+            string sFile = Path.Combine(Path.GetTempPath(), "wan_" + Guid.NewGuid().ToString("N") + ".dat");
+            string s = "# Type: Subtract\n# 1st. Column: Q [A-1]\n";
+            for (int i = 1; i <= 40; i++)
+            {
+                double q = 0.002 * i;
+                s += q.ToString("R") + "\t" + (dI0 * Math.Exp(-q * q * dRg * dRg / 3)).ToString("R") + "\t0.01\n";
+            }
+            File.WriteAllText(sFile, s);
+            return sFile;
+        }
+
+        static DragEventArgs drop(params string[] arrFile)
+        {
+            return new DragEventArgs(new DataObject(DataFormats.FileDrop, arrFile), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
+        }
+
+        /// <summary>Drops a made curve on the Analysis tab, opens the plot chosen by sRdb and runs act on it.</summary>
+        static void withPlot(string sRdb, Action<WAngler.fmAnaPlt> act)
+        {
+            using (WAngler.fmMain f = new WAngler.fmMain(false, new string[0]))
+            {
+                WAngler.uclAnaControl ana = (WAngler.uclAnaControl)((TabControl)f.Controls["tabMain"]).TabPages[7].Controls["uclCtrlAna"];
+                call(ana, "lstAnaFile_DragDrop", null, drop(writeGuinierDat(100, 30)));
+                get<RadioButton>(ana, sRdb).Checked = true;
+                call(ana, "btnAnaPlot_Click", null, EventArgs.Empty);
+                using (WAngler.fmAnaPlt p = Application.OpenForms.OfType<WAngler.fmAnaPlt>().Single())
+                {
+                    act(p);
+                }
+            }
+        }
+
+        [Fact]
+        public void GuinierPlot_ShowsLnIOnLineOfSlopeMinusRg2Over3()
+        {
+            WAnglerHost.Run(typeof(WAnglerAnalysisTests), nameof(GuinierBody));
+        }
+
+        public static void GuinierBody()
+        {
+            withPlot("rdbAnaGuinier", p =>
+            {
+                DataPoint[] pts = get<Chart>(p, "chtMain").Series[0].Points.ToArray();
+                Assert.Equal(40, pts.Length);
+                Assert.Equal(-300.0, (pts[9].YValues[0] - pts[0].YValues[0]) / (pts[9].XValue - pts[0].XValue), 6);
+                Assert.Equal(Math.Log(100) - 300 * pts[0].XValue, pts[0].YValues[0], 6);
+            });
+        }
+
+        [Fact]
+        public void ConcentrationNormalisation_DividesShownIntensityByConc()
+        {
+            WAnglerHost.Run(typeof(WAnglerAnalysisTests), nameof(ConcBody));
+        }
+
+        public static void ConcBody()
+        {
+            withPlot("rdbAnaLog", p =>
+            {
+                DataGridView dg = get<DataGridView>(p, "dgPltFileList");
+                dg[7, 0].Value = "2";
+                call(p, "dgPltFileList_CellEndEdit", dg, new DataGridViewCellEventArgs(7, 0));
+                call(p, "cNormToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal(Math.Log10(50 * Math.Exp(-0.002 * 0.002 * 300)), get<Chart>(p, "chtMain").Series[0].Points[0].YValues[0], 9);
+                call(p, "resetToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal(Math.Log10(100 * Math.Exp(-0.002 * 0.002 * 300)), get<Chart>(p, "chtMain").Series[0].Points[0].YValues[0], 9);
+            });
+        }
+
+        [Fact]
+        public void OutputData_WritesKratkyFile()
+        {
+            WAnglerHost.Run(typeof(WAnglerAnalysisTests), nameof(OutputBody));
+        }
+
+        public static void OutputBody()
+        {
+            withPlot("rdbAnaKratky", p =>
+            {
+                string sOut = Path.Combine(Path.GetTempPath(), "wan_out_" + Guid.NewGuid().ToString("N"));
+                p.m_cSettingInfo = new WAngler.clsSettingInfo { sOutPath = sOut, bOutIndiv = true };
+                call(p, "fSetOutputData");
+                var bw = new System.ComponentModel.BackgroundWorker { WorkerReportsProgress = true };
+                Assert.True((bool)call(p, "fOutputPltAnalysis", bw, new System.ComponentModel.DoWorkEventArgs(null)));
+                string[] arrLine = File.ReadAllLines(Directory.GetFiles(sOut).Single());
+                Assert.Contains("# Plot Type: Kratky", arrLine);
+                double[] row = arrLine.First(s => s.StartsWith("0.002\t")).Split('\t').Select(double.Parse).ToArray();
+                Assert.Equal(100 * Math.Exp(-0.002 * 0.002 * 300) * 0.002 * 0.002, row[4], 12);
+            });
+        }
+
+        [Fact]
+        public void PlotViewer_ListsDrawsAndExportsDroppedDatFiles()
+        {
+            WAnglerHost.Run(typeof(WAnglerAnalysisTests), nameof(PlotViewerBody));
+        }
+
+        public static void PlotViewerBody()
+        {
+            using (WAngler.fmMain f = new WAngler.fmMain(false, new string[0]))
+            {
+                f.Show();
+                ((TabControl)f.Controls["tabMain"]).SelectedIndex = 4;
+                WAngler.uclPlot u = (WAngler.uclPlot)f.Controls["uclPlt"];
+                Chart cht = get<Chart>(u, "chtMain");
+                DataGridView dg = get<DataGridView>(u, "dgvPlotFile");
+                call(u, "dgvPlotFile_DragDrop", null, drop(writeGuinierDat(100, 30), writeGuinierDat(50, 30)));
+                Assert.Equal(2, dg.Rows.Count);
+                Assert.Equal(2, cht.Series.Count);
+                dg[0, 1].Value = false;
+                Assert.Single(cht.Series);
+                dg[0, 1].Value = true;
+
+                get<NumericUpDown>(u, "ntbExcVal").Value = 0.01m;
+                call(u, "btnExPlot_Click", null, EventArgs.Empty);
+                object cEx = call(u, "getExcerptPlotDataMode", get<object>(u, "m_emPlotMode"));
+                string sOut = Path.GetTempFileName();
+                object[] args = { sOut, call(u, "getOutputHeaderLine", cEx, "2026/01/01 00:00:00"), cEx, "" };
+                Assert.True((bool)u.GetType().GetMethod("saveOutputExData", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(u, args));
+                string[] arrRow = File.ReadAllLines(sOut).Where(s => !s.StartsWith("#")).ToArray();
+                Assert.Equal(100 * Math.Exp(-0.01 * 0.01 * 300), double.Parse(arrRow[0].Split('\t')[1]), 9);
+                Assert.Equal(50 * Math.Exp(-0.01 * 0.01 * 300), double.Parse(arrRow[1].Split('\t')[1]), 9);
+            }
+        }
+
+        [Fact]
+        public void ConfigSetting_SavesSystemXml()
+        {
+            WAnglerHost.Run(typeof(WAnglerAnalysisTests), nameof(ConfBody));
+        }
+
+        public static void ConfBody()
+        {
+            using (WAngler.fmMain f = new WAngler.fmMain(false, new string[0]))
+            using (WAngler.fmConf c = new WAngler.fmConf(get<WAngler.clsSetup>(f, "CLS_SETUP"), get<WAngler.clsLog>(f, "CLS_LOG")))
+            {
+                get<NumericUpDown>(c, "ntbAnaMaxPlot").Value = 7;
+                call(c, "fSetSystemConf");
+                string sDir = Path.Combine(Path.GetTempPath(), "wan_" + Guid.NewGuid().ToString("N")) + "/";
+                Directory.CreateDirectory(sDir);
+                clsImgAggrPrj.clsConfigProcess cConf = get<WAngler.clsSetup>(f, "CLS_SETUP").CLS_CONF_PRC;
+                Assert.True(cConf.saveSystem(sDir));
+                cConf.SYSTEM_INFO.AnalysisMaxPlot = 0;
+                Assert.True(cConf.loadSystem(sDir));
+                Assert.Equal(7, cConf.SYSTEM_INFO.AnalysisMaxPlot);
+            }
+        }
+
+        [Fact]
+        public void ToolsPointPickViewer_StartsViewerOnce()
+        {
+            WAnglerHost.Run(typeof(WAnglerAnalysisTests), nameof(PointPickBody));
+        }
+
+        public static void PointPickBody()
+        {
+            using (WAngler.fmMain f = new WAngler.fmMain(false, new string[0]))
+            {
+                call(f, "pointPickViewerToolStripMenuItem_Click", null, EventArgs.Empty);
+                int iPid = get<int>(f, "m_iPointPickViewerPid");
+                using (Process p = Process.GetProcessById(iPid))
+                {
+                    try
+                    {
+                        string sCmd = "";
+                        for (int i = 0; i < 100 && !sCmd.Contains("PointPickViewer"); i++)
+                        {
+                            System.Threading.Thread.Sleep(100);
+                            sCmd = File.ReadAllText("/proc/" + iPid + "/cmdline");
+                        }
+                        Assert.Contains("PointPickViewer.exe\0External=false", sCmd);
+                        call(f, "pointPickViewerToolStripMenuItem_Click", null, EventArgs.Empty);
+                        Assert.Equal(iPid, get<int>(f, "m_iPointPickViewerPid"));
+                    }
+                    finally { p.Kill(); }
+                }
+            }
+        }
+    }
+}
