@@ -1108,9 +1108,9 @@ namespace WAngler
                     cAve.emUnit = emProcessUnit.Individual;
 
                     sUseFile = arrFile[i];
-                    // A name with no backslash is treated as relative and gets FILE_PATH
+                    // A name with no directory separator is treated as relative and gets FILE_PATH
                     // prepended; a name that already contains a path is used as it is.
-                    if (-1 == sUseFile.IndexOf(System.Convert.ToChar(@"\")))
+                    if (-1 == sUseFile.IndexOf(System.IO.Path.DirectorySeparatorChar))
                     {
                         sUseFile = path + sUseFile;
                     }
@@ -1165,7 +1165,7 @@ namespace WAngler
                 for (int i = 0; i < arrFile.Count; i++)
                 {
                     sUseFile = arrFile[i];
-                    if (-1 == sUseFile.IndexOf(System.Convert.ToChar(@"\")))
+                    if (-1 == sUseFile.IndexOf(System.IO.Path.DirectorySeparatorChar))
                     {
                         sUseFile = path + sUseFile;
                     }
