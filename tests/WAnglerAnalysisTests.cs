@@ -147,8 +147,10 @@ namespace Tests
                 object[] args = { sOut, call(u, "getOutputHeaderLine", cEx, "2026/01/01 00:00:00"), cEx, "" };
                 Assert.True((bool)u.GetType().GetMethod("saveOutputExData", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(u, args));
                 string[] arrRow = File.ReadAllLines(sOut).Where(s => !s.StartsWith("#")).ToArray();
-                Assert.Equal(100 * Math.Exp(-0.01 * 0.01 * 300), double.Parse(arrRow[0].Split('\t')[1]), 9);
-                Assert.Equal(50 * Math.Exp(-0.01 * 0.01 * 300), double.Parse(arrRow[1].Split('\t')[1]), 9);
+                // The dropped files are listed in name order, and their names are random.
+                double[] arrI = arrRow.Select(s => double.Parse(s.Split('\t')[1])).OrderByDescending(d => d).ToArray();
+                Assert.Equal(100 * Math.Exp(-0.01 * 0.01 * 300), arrI[0], 9);
+                Assert.Equal(50 * Math.Exp(-0.01 * 0.01 * 300), arrI[1], 9);
             }
         }
 
