@@ -87,25 +87,9 @@ namespace Tests
         [Fact]
         public void TifPixelsAreRead()
         {
-            // Little-endian TIFF: header, one IFD with width, length and strip offset, 32-bit pixels at 50.
             int[] arrPx = { 0, 7, -1, 70000, 5, 3 };
-            MemoryStream ms = new MemoryStream();
-            BinaryWriter bw = new BinaryWriter(ms);
-            bw.Write(Encoding.ASCII.GetBytes("II"));
-            bw.Write((short)42);
-            bw.Write(8);
-            bw.Write((short)3);
-            foreach (int[] tag in new[] { new[] { 256, 3 }, new[] { 257, 2 }, new[] { 273, 50 } })
-            {
-                bw.Write((short)tag[0]);
-                bw.Write((short)4);
-                bw.Write(1);
-                bw.Write(tag[1]);
-            }
-            bw.Write(0);
-            foreach (int v in arrPx) bw.Write(v);
             string sFile = NewDir() + "a.tif";
-            File.WriteAllBytes(sFile, ms.ToArray());
+            TestTif.Write(sFile, 3, 2, (x, y) => arrPx[y * 3 + x]);
 
             clsPilatusTif cTif = new clsPilatusTif();
             Assert.True(cTif.setImageFile(sFile), cTif.ErrMsg);

@@ -68,19 +68,7 @@ namespace Tests
             return s;
         }
 
-        /// <summary>Uncompressed little-endian TIFF, one strip of 32-bit pixels.</summary>
-        static void WriteTif(string sFile, Func<int, int, int> fPix)
-        {
-            using (BinaryWriter bw = new BinaryWriter(File.Create(sFile)))
-            {
-                bw.Write(new byte[] { 0x49, 0x49, 42, 0, 8, 0, 0, 0 });
-                bw.Write((short)3);
-                foreach (int[] t in new[] { new[] { 256, W }, new[] { 257, H }, new[] { 273, 50 } })
-                { bw.Write((short)t[0]); bw.Write((short)4); bw.Write(1); bw.Write(t[1]); }
-                bw.Write(0);
-                for (int y = 0; y < H; y++) for (int x = 0; x < W; x++) bw.Write(fPix(x, y));
-            }
-        }
+        static void WriteTif(string sFile, Func<int, int, int> fPix) { TestTif.Write(sFile, W, H, fPix); }
 
         [Fact]
         public void Calibration_RefineOnRingImage_MovesCentreToTrueOne()

@@ -57,14 +57,7 @@ namespace Tests
         static string WriteTif(Func<int, int, int> fPix)
         {
             string sFile = Path.Combine(Path.GetTempPath(), "wij_" + Guid.NewGuid().ToString("N") + ".tif");
-            var bw = new BinaryWriter(File.Create(sFile));
-            bw.Write(new byte[] { 0x49, 0x49, 42, 0, 8, 0, 0, 0 });
-            bw.Write((short)3);
-            foreach (var t in new[] { new[] { 256, W }, new[] { 257, H }, new[] { 273, 50 } })
-            { bw.Write((short)t[0]); bw.Write((short)4); bw.Write(1); bw.Write(t[1]); }
-            bw.Write(0);
-            for (int y = 0; y < H; y++) for (int x = 0; x < W; x++) bw.Write(fPix(x, y));
-            bw.Close();
+            TestTif.Write(sFile, W, H, fPix);
             return sFile;
         }
         /// <summary>Detector tab: TIFF, Custom model sized W x H, Set (answering Yes).</summary>

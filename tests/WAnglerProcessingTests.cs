@@ -20,18 +20,7 @@ namespace Tests
         public WAnglerProcessingTests() { Directory.CreateDirectory(m_sDir + "img"); Directory.CreateDirectory(m_sDir + "dark"); }
         public void Dispose() { Directory.Delete(m_sDir, true); }
 
-        /// <summary>Uncompressed little-endian TIFF, one strip of 32-bit pixels.</summary>
-        static void writeTif(string sFile, Func<int, int, int> fPix)
-        {
-            var bw = new BinaryWriter(File.Create(sFile));
-            bw.Write(new byte[] { 0x49, 0x49, 42, 0, 8, 0, 0, 0 });
-            bw.Write((short)3);
-            foreach (var t in new[] { new[] { 256, W }, new[] { 257, H }, new[] { 273, 50 } })
-            { bw.Write((short)t[0]); bw.Write((short)4); bw.Write(1); bw.Write(t[1]); }
-            bw.Write(0);
-            for (int y = 0; y < H; y++) for (int x = 0; x < W; x++) bw.Write(fPix(x, y));
-            bw.Close();
-        }
+        static void writeTif(string sFile, Func<int, int, int> fPix) { TestTif.Write(sFile, W, H, fPix); }
 
         static double[] readI(string sDat)
         {

@@ -149,49 +149,9 @@ namespace PointPickViewer
             {
                 if (m_arrFilePrefix.Count > 0)
                 {
-                    lstRet = new List<string>(getFileListPrefix(lstRet.ToArray(), m_arrFilePrefix.ToArray()));
+                    lstRet = new List<string>(clsCommonUtil.getFileListPrefix(lstRet.ToArray(), m_arrFilePrefix.ToArray()));
                 }
             }
-            return (lstRet.ToArray());
-        }
-
-        private string[] getFileListPrefix(string[] arrFile, string[] arrPrefix)
-        {
-            List<string> lstRet = new List<string>();
-            lstRet.Clear();
-
-            //data file name analysys
-            string sPrefix = "";
-            // The prefixes are joined with "|" into one regex alternation, for example "abc|def".
-            // A single prefix is used untrimmed, and each prefix is treated as a regex with no "^"
-            // anchor.
-            if (arrPrefix.Length == 1)
-            {
-                sPrefix = arrPrefix[0];
-            }
-            else
-            {
-                int i = 0;
-                for (i = 0; i < arrPrefix.Length; i++)
-                {
-                    if (i>=1)
-                    {
-                        sPrefix += "|";
-                    }
-                    sPrefix += arrPrefix[i].Trim();
-                }
-            }
-
-            int iCount = 0;
-            for (iCount = 0; iCount < arrFile.Length; iCount++)
-            {
-                // The match is made against the file name only, not the full path.
-                if (Regex.IsMatch(clsCommonUtil.getFileName(arrFile[iCount]), sPrefix))
-                {
-                    lstRet.Add(arrFile[iCount]);
-                }
-            }
-
             return (lstRet.ToArray());
         }
 

@@ -536,30 +536,41 @@ namespace clsImgAggrPrj
         public static string[] getFileListPrefix(string[] arrFile, string[] arrPrefix)
         {
             List<string> lstRet = new List<string>();
+            lstRet.Clear();
+
+            //data file name analysys
             string sPrefix = "";
+            // The prefixes are joined with "|" into one regex alternation, for example "abc|def".
+            // A single prefix is used untrimmed, and each prefix is treated as a regex with no "^"
+            // anchor.
             if (arrPrefix.Length == 1)
             {
                 sPrefix = arrPrefix[0];
             }
             else
             {
-                for (int i = 0; i < arrPrefix.Length; i++)
+                int i = 0;
+                for (i = 0; i < arrPrefix.Length; i++)
                 {
-                    if (i >= 1)
+                    if (i>=1)
                     {
                         sPrefix += "|";
                     }
                     sPrefix += arrPrefix[i].Trim();
                 }
             }
-            for (int i = 0; i < arrFile.Length; i++)
+
+            int iCount = 0;
+            for (iCount = 0; iCount < arrFile.Length; iCount++)
             {
-                if (Regex.IsMatch(getFileName(arrFile[i]), sPrefix))
+                // The match is made against the file name only, not the full path.
+                if (Regex.IsMatch(clsCommonUtil.getFileName(arrFile[iCount]), sPrefix))
                 {
-                    lstRet.Add(arrFile[i]);
+                    lstRet.Add(arrFile[iCount]);
                 }
             }
-            return lstRet.ToArray();
+
+            return (lstRet.ToArray());
         }
 
         /// <summary>
