@@ -9,6 +9,9 @@ using Xunit;
 
 namespace Tests
 {
+    [CollectionDefinition("system.xml", DisableParallelization = true)]
+    public class SystemXmlCollection { }
+
     /// <summary>
     /// WAngler's analysis windows, plot viewer and menus, driven through their own handlers.
     /// </summary>
@@ -97,25 +100,40 @@ namespace Tests
         }
 
         [Fact]
-        public void OutputData_WritesKratkyFile()
+        public void OutputData_WritesEachPlotType_WithNormalisedColumns()
         {
             WAnglerHost.Run(typeof(WAnglerAnalysisTests), nameof(OutputBody));
         }
 
         public static void OutputBody()
         {
-            withPlot("rdbAnaKratky", p =>
+            // conc. 2 adds the _nm columns; their last one at q = 0.002 (I, sigma 0.01 halved) is
+            // the error of log10 I, of I*q^2 and of ln I
+            double dI = 100 * Math.Exp(-0.002 * 0.002 * 300);
+            var arrWant = new[] {
+                Tuple.Create("rdbAnaLog", "Log", 0.01 / (dI * Math.Log(10))),
+                Tuple.Create("rdbAnaKratky", "Kratky", 0.005 * 0.002 * 0.002),
+                Tuple.Create("rdbAnaGuinier", "Guinier", 0.01 / dI) };
+            foreach (var want in arrWant)
             {
-                string sOut = Path.Combine(Path.GetTempPath(), "wan_out_" + Guid.NewGuid().ToString("N"));
-                p.m_cSettingInfo = new WAngler.clsSettingInfo { sOutPath = sOut, bOutIndiv = true };
-                call(p, "fSetOutputData");
-                var bw = new System.ComponentModel.BackgroundWorker { WorkerReportsProgress = true };
-                Assert.True((bool)call(p, "fOutputPltAnalysis", bw, new System.ComponentModel.DoWorkEventArgs(null)));
-                string[] arrLine = File.ReadAllLines(Directory.GetFiles(sOut).Single());
-                Assert.Contains("# Plot Type: Kratky", arrLine);
-                double[] row = arrLine.First(s => s.StartsWith("0.002\t")).Split('\t').Select(double.Parse).ToArray();
-                Assert.Equal(100 * Math.Exp(-0.002 * 0.002 * 300) * 0.002 * 0.002, row[4], 12);
-            });
+                withPlot(want.Item1, p =>
+                {
+                    DataGridView dg = get<DataGridView>(p, "dgPltFileList");
+                    dg[7, 0].Value = "2";
+                    call(p, "dgPltFileList_CellEndEdit", dg, new DataGridViewCellEventArgs(7, 0));
+                    call(p, "cNormToolStripMenuItem_Click", null, EventArgs.Empty);
+                    string sOut = Path.Combine(Path.GetTempPath(), "wan_out_" + Guid.NewGuid().ToString("N"));
+                    p.m_cSettingInfo = new WAngler.clsSettingInfo { sOutPath = sOut, bOutIndiv = true };
+                    call(p, "fSetOutputData");
+                    var bw = new System.ComponentModel.BackgroundWorker { WorkerReportsProgress = true };
+                    Assert.True((bool)call(p, "fOutputPltAnalysis", bw, new System.ComponentModel.DoWorkEventArgs(null)));
+                    string[] arrLine = File.ReadAllLines(Directory.GetFiles(sOut).Single());
+                    Assert.Contains("# Plot Type: " + want.Item2, arrLine);
+                    double[] row = arrLine.First(s => s.StartsWith("0.002\t")).Split('\t').Select(double.Parse).ToArray();
+                    Assert.Equal(12, row.Length);
+                    Assert.Equal(want.Item3, row[11], 12);
+                });
+            }
         }
 
         [Fact]
@@ -136,9 +154,16 @@ namespace Tests
                 call(u, "dgvPlotFile_DragDrop", null, drop(writeGuinierDat(100, 30), writeGuinierDat(50, 30)));
                 Assert.Equal(2, dg.Rows.Count);
                 Assert.Equal(2, cht.Series.Count);
-                dg[0, 1].Value = false;
+                // a click on the second file's tick box unticks it, and a second one ticks it again;
+                // each is followed by the EndEdit that moving the focus elsewhere runs
+                System.Drawing.Rectangle r = dg.GetCellDisplayRectangle(0, 1, false);
+                MouseEventArgs me = new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0);
+                Action click = () => { call(dg, "OnMouseDown", me); call(dg, "OnClick", me); call(dg, "OnMouseClick", me); call(dg, "OnMouseUp", me); dg.EndEdit(); Application.DoEvents(); };
+                click();
+                Assert.False((bool)dg[0, 1].Value);
                 Assert.Single(cht.Series);
-                dg[0, 1].Value = true;
+                click();
+                Assert.Equal(2, cht.Series.Count);
 
                 get<NumericUpDown>(u, "ntbExcVal").Value = 0.01m;
                 call(u, "btnExPlot_Click", null, EventArgs.Empty);
@@ -151,29 +176,6 @@ namespace Tests
                 double[] arrI = arrRow.Select(s => double.Parse(s.Split('\t')[1])).OrderByDescending(d => d).ToArray();
                 Assert.Equal(100 * Math.Exp(-0.01 * 0.01 * 300), arrI[0], 9);
                 Assert.Equal(50 * Math.Exp(-0.01 * 0.01 * 300), arrI[1], 9);
-            }
-        }
-
-        [Fact]
-        public void ConfigSetting_SavesSystemXml()
-        {
-            WAnglerHost.Run(typeof(WAnglerAnalysisTests), nameof(ConfBody));
-        }
-
-        public static void ConfBody()
-        {
-            using (WAngler.fmMain f = new WAngler.fmMain(false, new string[0]))
-            using (WAngler.fmConf c = new WAngler.fmConf(get<WAngler.clsSetup>(f, "CLS_SETUP"), get<WAngler.clsLog>(f, "CLS_LOG")))
-            {
-                get<NumericUpDown>(c, "ntbAnaMaxPlot").Value = 7;
-                call(c, "fSetSystemConf");
-                string sDir = Path.Combine(Path.GetTempPath(), "wan_" + Guid.NewGuid().ToString("N")) + "/";
-                Directory.CreateDirectory(sDir);
-                clsImgAggrPrj.clsConfigProcess cConf = get<WAngler.clsSetup>(f, "CLS_SETUP").CLS_CONF_PRC;
-                Assert.True(cConf.saveSystem(sDir));
-                cConf.SYSTEM_INFO.AnalysisMaxPlot = 0;
-                Assert.True(cConf.loadSystem(sDir));
-                Assert.Equal(7, cConf.SYSTEM_INFO.AnalysisMaxPlot);
             }
         }
 
@@ -205,6 +207,58 @@ namespace Tests
                     }
                     finally { p.Kill(); }
                 }
+            }
+        }
+
+        /// <summary>Option > ConfigSetting rewrites system.xml beside the programs, which every start reads, so it runs alone.</summary>
+        [Collection("system.xml")]
+        public class ConfTests
+        {
+            [Fact]
+            public void ConfigSetting_SaveButton_WritesSystemXmlAndCloses()
+            {
+                WAnglerHost.Run(typeof(ConfTests), nameof(ConfBody));
+            }
+
+            public static void ConfBody()
+            {
+                string sXml = Path.Combine(Application.StartupPath, "system.xml");
+                byte[] arrKeep = File.ReadAllBytes(sXml);
+                Exception exSave = null;
+                Timer t = new Timer { Interval = 100 };
+                t.Tick += (s, e) =>
+                {
+                    foreach (Form fm in Application.OpenForms.Cast<Form>().Where(x => x.Tag == null).ToArray())
+                    {
+                        fm.Tag = "";
+                        if (fm is WAngler.fmConf)
+                        {
+                            get<NumericUpDown>(fm, "ntbAnaMaxPlot").Value = 7;
+                            get<NumericUpDown>(fm, "ntbAutoCycle").Value = 20; // seconds, kept in ms
+                            fm.BeginInvoke(new Action(() => { try { get<Button>(fm, "btnSave").PerformClick(); } catch (Exception ex) { exSave = ex; fm.Close(); } }));
+                        }
+                        else if (fm.GetType().Name == "MessageBoxForm")
+                        {
+                            fm.Controls.OfType<Button>().First(b => b.Text == "Yes").PerformClick();
+                        }
+                    }
+                };
+                try
+                {
+                    using (WAngler.fmMain f = new WAngler.fmMain(false, new string[0]))
+                    {
+                        f.Tag = "";
+                        t.Start();
+                        call(f, "configSettingToolStripMenuItem_Click", null, EventArgs.Empty);
+                        t.Stop();
+                        Assert.Null(exSave);
+                        clsImgAggrPrj.clsConfigProcess cConf = get<WAngler.clsSetup>(f, "CLS_SETUP").CLS_CONF_PRC;
+                        cConf.SYSTEM_INFO.AnalysisMaxPlot = 0;
+                        Assert.True(cConf.loadSystem(clsImgAggrPrj.clsCommonUtil.chkPathEnd(Application.StartupPath)));
+                        Assert.Equal(new[] { 7, 20000 }, new[] { cConf.SYSTEM_INFO.AnalysisMaxPlot, cConf.SYSTEM_INFO.AutoCycle });
+                    }
+                }
+                finally { File.WriteAllBytes(sXml, arrKeep); }
             }
         }
     }

@@ -91,7 +91,7 @@ namespace Tests
 
         public static void MaskBody()
         {
-            // negative pixels on row 0, high pixels at x = 5, a range (10,10)-(12,11)
+            // negative pixels on row 0, high pixels at x = 5, ranges (10,10)-(12,11) and (W-2,H-2)-(W,H)
             string sTif = WriteTif((x, y) => y == 0 ? -1 : x == 5 ? 500 : 100);
             using (WAngler.fmMain f = SetDetector())
             {
@@ -106,6 +106,12 @@ namespace Tests
                 Ctl<NumericUpDown>(f, "ntbMskRightX").Value = 12;
                 Ctl<NumericUpDown>(f, "ntbMskRightY").Value = 11;
                 Call(f, "btnMskAddRange_Click", Ctl<Button>(f, "btnMskAddRange"), EventArgs.Empty);
+                // a range whose end equals the image size is pulled back to the last pixel
+                Ctl<NumericUpDown>(f, "ntbMskLeftX").Value = W - 2;
+                Ctl<NumericUpDown>(f, "ntbMskLeftY").Value = H - 2;
+                Ctl<NumericUpDown>(f, "ntbMskRightX").Value = W;
+                Ctl<NumericUpDown>(f, "ntbMskRightY").Value = H;
+                Call(f, "btnMskAddRange_Click", Ctl<Button>(f, "btnMskAddRange"), EventArgs.Empty);
                 Call(f, "btnMskSet_Click", Ctl<Button>(f, "btnMskSet"), EventArgs.Empty);
 
                 // btnMskSave_Click after its two dialogs: the save runs through fmProgress
@@ -117,7 +123,7 @@ namespace Tests
                 }
                 var lstWant = new HashSet<string>();
                 for (int y = 0; y < H; y++) for (int x = 0; x < W; x++)
-                    if (y == 0 || x == 5 || (x >= 10 && x <= 12 && y >= 10 && y <= 11)) lstWant.Add(x + " " + y);
+                    if (y == 0 || x == 5 || (x >= 10 && x <= 12 && y >= 10 && y <= 11) || (x >= W - 2 && y >= H - 2)) lstWant.Add(x + " " + y);
                 var lstGot = File.ReadAllLines(sMask).Where(l => !l.StartsWith("#")).SelectMany(l => l.Split('\t'));
                 Assert.Equal(lstWant.OrderBy(s => s), lstGot.OrderBy(s => s));
 

@@ -913,9 +913,9 @@ namespace WAngler
 					}
 				}
 
-				if(calData.dSigma > 0){
-					calData.dLogSigma = Math.Log10(calData.dSigma);
-					calData.dLnSigma = Math.Log(calData.dSigma);
+				if(calData.dSigma > 0 && calData.dI > 0){
+					calData.dLogSigma = calData.dSigma / (calData.dI * Math.Log(10));
+					calData.dLnSigma = calData.dSigma / calData.dI;
 				}
 
 				// The struct copy is written back, because changing calData alone does not change

@@ -712,9 +712,6 @@ namespace WAngler
                 }
                 else
                 {
-                    // DialogResult is set only on a successful save. Close runs after the End line
-                    // is logged, so the close log line comes last.
-                    base.DialogResult = DialogResult.OK;
                     this.CLS_LOG.WriteOneLine(str3 + "OK.", true);
                     retArrLog.Clear();
                     // The log is built from SYSTEM_INFO after saving, not from the controls, so it
@@ -725,6 +722,9 @@ namespace WAngler
                 this.CLS_LOG.WriteOneLine("<<-- SaveSystemConfig End.", true);
                 if (flag)
                 {
+                    // DialogResult is set only on a successful save, after the End line is logged:
+                    // under Mono it closes the modal form at once, and the close log line comes last.
+                    base.DialogResult = DialogResult.OK;
                     base.Close();
                 }
             }

@@ -696,15 +696,14 @@ namespace WAngler
                         Int32 iWidthSamp = (Int32)CLS_SETUP.CLS_IMG_OPE.m_ImgData[0].Width;
                         Int32 iHeightSamp = (Int32)CLS_SETUP.CLS_IMG_OPE.m_ImgData[0].Height;
 
-                        // A range end past the image edge is pulled back to the last pixel (for
-                        // example, a 1024-wide image with an end X of 1100 becomes 1023). An end
-                        // exactly equal to the width or height is not pulled back, and the start
-                        // point is never clamped.
-                        if (iCellLastX > iWidthSamp)
+                        // A range end at or past the image edge is pulled back to the last pixel
+                        // (for example, a 1024-wide image with an end X of 1024 or 1100 becomes
+                        // 1023). The start point is never clamped.
+                        if (iCellLastX >= iWidthSamp)
                         {
                             iCellLastX = iWidthSamp - 1;
                         }
-                        if (iCellLastY > iHeightSamp)
+                        if (iCellLastY >= iHeightSamp)
                         {
                             iCellLastY = iHeightSamp - 1;
                         }

@@ -894,6 +894,8 @@ namespace WAngler
 			dgvPlotFile.CellValueChanged += new DataGridViewCellEventHandler( dgvPlotFile_CellValueChanged );
 			// チェックボックス更新処理監視用
 			dgvPlotFile.CurrentCellDirtyStateChanged += new EventHandler( dgvPlotFile_CurrentCellDirtyStateChanged );
+			// Mono's check box cell raises no CurrentCellDirtyStateChanged, so its click is committed here
+			dgvPlotFile.CellContentClick += ( s, e ) => { if( e.ColumnIndex == 0 ) { dgvPlotFile.CommitEdit( DataGridViewDataErrorContexts.Commit ); } };
 			// 移動したセルの情報を更新
 			dgvPlotFile.RowEnter += new DataGridViewCellEventHandler( dgvPlotFile_RowEnter );
 			// ドラッグアンドドロップ(引き込み処理)

@@ -538,10 +538,10 @@ namespace WAngler
           cResEx = getExcerptPlotDataMode(m_emPlotMode);
           cResEx.arrParam[e.RowIndex].bPlot = bFlg;
         }
-        // Mono raises CellValueChanged again for the same value; m_bInsert stops the loop.
+        // Mono raises CellValueChanged again for the same value, and the redraw's CurrentCell = null
+        // commits the still-open checkbox edit; m_bInsert stops the loop.
         m_bInsert = true;
         dgvPlotFile_Set(e.RowIndex, cRes.Params[e.RowIndex]);
-        m_bInsert = false;
         int iFlg = checkMainPlotFlg(m_emPlotMode);
         clsImgAggrPrj.clsGuiUtil.BeginUpdate(tabPlot);
         chtExcerpt.Series.Clear();
@@ -553,6 +553,7 @@ namespace WAngler
           chtMain.Series.Clear();
         }
         clsImgAggrPrj.clsGuiUtil.EndUpdate(tabPlot);
+        m_bInsert = false;
       } else if (e.ColumnIndex == 1) {
         int iFileNameWidth = 495;
         string strView = dgvPlotFile.Rows[e.RowIndex].Cells[1].Value.ToString();
