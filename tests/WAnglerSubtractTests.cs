@@ -18,6 +18,9 @@ namespace Tests
         static object get(object o, string s) { return o.GetType().GetField(s, BF).GetValue(o); }
         static object call(object o, string s, params object[] a) { return o.GetType().GetMethod(s, BF).Invoke(o, a); }
 
+        /// <summary>Texts of the message boxes answered so far.</summary>
+        static string s_sMsg = "";
+
         /// <summary>Answers each message box with Yes/OK and prints its text.</summary>
         static Timer answer()
         {
@@ -30,6 +33,7 @@ namespace Tests
                     if (f.GetType().Name == "MessageBoxForm" && b != null)
                     {
                         Console.WriteLine("MSG: " + string.Join(" ", f.Controls.Cast<Control>().Select(x => x.Text)));
+                        s_sMsg += get(f, "msgbox_text");
                         b.PerformClick();
                     }
                 }
@@ -145,6 +149,10 @@ namespace Tests
                 f.Show();
                 uclSub2Control u = (uclSub2Control)get(f, "uclSub2");
                 sub2Setup(f, u, d, 5);
+                // No sample yet: a counter number on its row, then Subtract lists the missing entries, Sample among the image files
+                ((DataGridView)get(u, "dgvCategory"))[3, 4].Value = "01";
+                ((Button)get(u, "btnSubtract")).PerformClick();
+                Assert.Contains("- Please entry the image file.[Back, Samp]", s_sMsg);
                 // Cell / Background / Sample browse buttons after the file dialog
                 call(u, "setCategoryDataAndSendMainForm", d + "cell.dat", 1.0, emFileCategory.Cell);
                 call(u, "setCategoryDataAndSendMainForm", d + "bg.dat", 1.0, emFileCategory.Background);

@@ -777,7 +777,7 @@ namespace WAngler
                 }
 
                 // Assumes each category object exists; dgvCategory_SetAll creates missing ones
-                // first.
+                // first, the sample row's in m_cCategorySample.
                 sCat = cCat.getCategoryStr(false, true);
                 if (cCat.FileCount == 0)
                 {
@@ -3638,12 +3638,16 @@ namespace WAngler
             {
                 cCategory = getCategoryDataToDgvRow(i);
                 // Creates and stores a missing category so later code can rely on every row having
-                // data.
+                // data; the sample row's goes to m_cCategorySample, as CategoryData keeps none.
                 if (cCategory == null)
                 {
                     emFileCategory emCat = getFileCategoryToDgvRow(i);
                     cCategory = new clsCategoryDataInfo(emCat);
                     this.CategoryData.setCategoryDataInfo(emCat, cCategory, 0);
+                    if (emCat.Equals(emFileCategory.Sample))
+                    {
+                        this.m_cCategorySample = cCategory;
+                    }
                 }
                 dgvCategory_Set(i, cCategory, bDef);
             }
