@@ -279,5 +279,80 @@ namespace Tests
                 finally { cRemote.closeServerExe(); }
             }
         }
+
+        [Fact]
+        public void Autorun_Subtract3Mode_TakesSampleTransmittanceFromSampleCounter()
+        {
+            WAnglerHost.Run(typeof(WAnglerCalAveTests), nameof(AutorunSubtract3Body));
+        }
+
+        public static void AutorunSubtract3Body()
+        {
+            string sDir = NewDir();
+            foreach (string s in new[] { "in", "cat", "dark", "sub" }) Directory.CreateDirectory(sDir + s);
+            WriteTif(sDir + "cat/a1.tif", (x, y) => 1000);
+            WriteTif(sDir + "cat/c1.tif", (x, y) => 20);
+            WriteTif(sDir + "cat/b1.tif", (x, y) => 50);
+            WriteTif(sDir + "dark/d1.tif", (x, y) => 10);
+            WriteTif(sDir + "in/s1.tif", (x, y) => 100);
+            WriteTif(sDir + "in/s2.tif", (x, y) => 300);
+            // (I1 - dark) / (I0 - dark) over air's 0.8: cell 0.5, background 0.25, s1 0.125, s2 0.2
+            File.WriteAllText(sDir + "cnt.csv", "d1.tif,10,10\na1.tif,1010,810\nc1.tif,1010,410\nb1.tif,1010,210\ns1.tif,1010,110\ns2.tif,1010,170\n");
+            s_dlg["fmFileList"] = fm =>
+            {
+                ((TextBox)Get(fm, "txtPath")).Text = sDir + "dark";
+                Call(fm, "fSetFolderList");
+                ((ListBox)Get(fm, "lstFolder")).SetSelected(0, true);
+                ((Button)Get(fm, "btnAdd")).PerformClick();
+                ((Button)Get(fm, "btnOK")).PerformClick();
+            };
+            s_dlg["fmCounterFile"] = fm =>
+            {
+                ((TextBox)Get(fm, "txtCntFile")).Text = sDir + "cnt.csv";
+                ((Button)Get(fm, "btnAddFile")).PerformClick();
+                ((Button)Get(fm, "btnEntry")).PerformClick();
+            };
+            s_dlg["fmAutorunSetting"] = fm =>
+            {
+                ((RadioButton)Get(fm, "rdbMonitor")).Checked = true;
+                ((NumericUpDown)Get(fm, "ntbPoint")).Value = 0.01m;
+                ((CheckBox)Get(fm, "ckbAutoSubtract")).Checked = true;
+                ((RadioButton)Get(fm, "rdbSubtract3")).Checked = true;
+                ((TextBox)Get(fm, "txtOutputPath")).Text = sDir + "sub";
+                ((ComboBox)Get(fm, "cmbFacility")).SelectedIndex = 0;
+                ((ComboBox)Get(fm, "cmbColI0")).SelectedItem = "I0";
+                ((ComboBox)Get(fm, "cmbColI1")).SelectedItem = "I1";
+                ((Button)Get(fm, "btnCounterFile")).PerformClick();
+                DataGridView dgv = (DataGridView)Get(fm, "dgvCategory");
+                Call(fm, "dgvCategory_CellContentClick", dgv, new DataGridViewCellEventArgs(1, 0)); // Dark: d1
+                ((TextBox)Get(fm, "txtAirFile")).Text = sDir + "a1.dat";
+                ((TextBox)Get(fm, "txtCellFile")).Text = sDir + "c1.dat";
+                ((TextBox)Get(fm, "txtBackgroundFile")).Text = sDir + "b1.dat";
+                for (int i = 0; i < 4; i++) dgv.Rows[i].Cells[3].Value = "01";
+                ((ComboBox)Get(fm, "cmbSampleCounter")).SelectedIndex = 0;
+                ((Button)Get(fm, "btnSet")).PerformClick();
+            };
+            using (WAngler.fmMain f = Open())
+            {
+                SetAveTab(f, sDir);
+                C<TextBox>(f, "txtAveInputPath").Text = sDir + "cat"; // a1, b1, c1.dat for Air, Background, Cell
+                C<Button>(f, "btnAveRun").PerformClick();
+                C<TextBox>(f, "txtAveInputPath").Text = sDir + "in";
+                C<Button>(f, "btnAveAuto").PerformClick();
+                try
+                {
+                    // (I_s / T_s - I_c / T_c) - (I_b / T_b - I_c / T_c): 100 / 0.125 - 50 / 0.25, 300 / 0.2 - 50 / 0.25
+                    foreach (var t in new[] { Tuple.Create("s1", "0.12500", 600.0), Tuple.Create("s2", "0.20000", 1300.0) })
+                    {
+                        string[] arrLine = File.ReadAllLines(sDir + "sub/" + t.Item1 + "_sub.dat");
+                        Assert.Contains("# T_sample: " + t.Item2, arrLine);
+                        double[] arrI = arrLine.Where(l => !l.StartsWith("#")).Select(l => double.Parse(l.Split('\t')[1])).ToArray();
+                        Assert.Equal(716, arrI.Length);
+                        Assert.All(arrI, d => Assert.Equal(t.Item3, d, 6));
+                    }
+                }
+                finally { C<WAngler.clsRemoteTraceFunc>(f, "m_cRemote").closeServerExe(); }
+            }
+        }
     }
 }

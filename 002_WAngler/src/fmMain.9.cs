@@ -159,7 +159,7 @@ namespace WAngler
 
                     // 算出済データから出力信号チャンネル数をセット
                     objCategory = m_cCategoryData.setChCount(objCategory);
-                    m_cCategoryData.setCategoryDataInfo(emFileCategory.Sample, objCategory, i);
+                    m_arrCategorySample[i] = objCategory;
                 }
             }
             #endregion
