@@ -9,9 +9,6 @@ using Xunit;
 
 namespace Tests
 {
-    [CollectionDefinition("system.xml", DisableParallelization = true)]
-    public class SystemXmlCollection { }
-
     /// <summary>
     /// WAngler's analysis windows, plot viewer and menus, driven through their own handlers.
     /// </summary>
@@ -207,58 +204,6 @@ namespace Tests
                     }
                     finally { p.Kill(); }
                 }
-            }
-        }
-
-        /// <summary>Option > ConfigSetting rewrites system.xml beside the programs, which every start reads, so it runs alone.</summary>
-        [Collection("system.xml")]
-        public class ConfTests
-        {
-            [Fact]
-            public void ConfigSetting_SaveButton_WritesSystemXmlAndCloses()
-            {
-                WAnglerHost.Run(typeof(ConfTests), nameof(ConfBody));
-            }
-
-            public static void ConfBody()
-            {
-                string sXml = Path.Combine(Application.StartupPath, "system.xml");
-                byte[] arrKeep = File.ReadAllBytes(sXml);
-                Exception exSave = null;
-                Timer t = new Timer { Interval = 100 };
-                t.Tick += (s, e) =>
-                {
-                    foreach (Form fm in Application.OpenForms.Cast<Form>().Where(x => x.Tag == null).ToArray())
-                    {
-                        fm.Tag = "";
-                        if (fm is WAngler.fmConf)
-                        {
-                            get<NumericUpDown>(fm, "ntbAnaMaxPlot").Value = 7;
-                            get<NumericUpDown>(fm, "ntbAutoCycle").Value = 20; // seconds, kept in ms
-                            fm.BeginInvoke(new Action(() => { try { get<Button>(fm, "btnSave").PerformClick(); } catch (Exception ex) { exSave = ex; fm.Close(); } }));
-                        }
-                        else if (fm.GetType().Name == "MessageBoxForm")
-                        {
-                            fm.Controls.OfType<Button>().First(b => b.Text == "Yes").PerformClick();
-                        }
-                    }
-                };
-                try
-                {
-                    using (WAngler.fmMain f = new WAngler.fmMain(false, new string[0]))
-                    {
-                        f.Tag = "";
-                        t.Start();
-                        call(f, "configSettingToolStripMenuItem_Click", null, EventArgs.Empty);
-                        t.Stop();
-                        Assert.Null(exSave);
-                        clsImgAggrPrj.clsConfigProcess cConf = get<WAngler.clsSetup>(f, "CLS_SETUP").CLS_CONF_PRC;
-                        cConf.SYSTEM_INFO.AnalysisMaxPlot = 0;
-                        Assert.True(cConf.loadSystem(clsImgAggrPrj.clsCommonUtil.chkPathEnd(Application.StartupPath)));
-                        Assert.Equal(new[] { 7, 20000 }, new[] { cConf.SYSTEM_INFO.AnalysisMaxPlot, cConf.SYSTEM_INFO.AutoCycle });
-                    }
-                }
-                finally { File.WriteAllBytes(sXml, arrKeep); }
             }
         }
     }

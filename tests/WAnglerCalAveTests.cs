@@ -8,6 +8,9 @@ using Xunit;
 
 namespace Tests
 {
+    [CollectionDefinition("system.xml", DisableParallelization = true)]
+    public class SystemXmlCollection { }
+
     /// <summary>
     /// Calibration, averaging and auto-run driven through fmMain's handlers in a child process
     /// (WAnglerHost). Message boxes are answered Yes/OK by a timer.
@@ -352,6 +355,43 @@ namespace Tests
                     }
                 }
                 finally { C<WAngler.clsRemoteTraceFunc>(f, "m_cRemote").closeServerExe(); }
+            }
+        }
+
+        /// <summary>Option > ConfigSetting rewrites system.xml beside the programs, which every start reads, so it runs alone.</summary>
+        [Collection("system.xml")]
+        public class ConfTests
+        {
+            [Fact]
+            public void ConfigSetting_SaveButton_WritesSystemXmlAndCloses()
+            {
+                WAnglerHost.Run(typeof(ConfTests), nameof(ConfBody));
+            }
+
+            public static void ConfBody()
+            {
+                string sXml = Path.Combine(Application.StartupPath, "system.xml");
+                byte[] arrKeep = File.ReadAllBytes(sXml);
+                Exception exSave = null;
+                s_dlg["fmConf"] = fm =>
+                {
+                    ((NumericUpDown)Get(fm, "ntbAnaMaxPlot")).Value = 7;
+                    ((NumericUpDown)Get(fm, "ntbAutoCycle")).Value = 20; // seconds, kept in ms
+                    try { ((Button)Get(fm, "btnSave")).PerformClick(); } catch (Exception ex) { exSave = ex; fm.Close(); }
+                };
+                try
+                {
+                    using (WAngler.fmMain f = Open())
+                    {
+                        Call(f, "configSettingToolStripMenuItem_Click", null, EventArgs.Empty);
+                        Assert.Null(exSave);
+                        clsImgAggrPrj.clsConfigProcess cConf = C<WAngler.clsSetup>(f, "CLS_SETUP").CLS_CONF_PRC;
+                        cConf.SYSTEM_INFO.AnalysisMaxPlot = 0;
+                        Assert.True(cConf.loadSystem(clsImgAggrPrj.clsCommonUtil.chkPathEnd(Application.StartupPath)));
+                        Assert.Equal(new[] { 7, 20000 }, new[] { cConf.SYSTEM_INFO.AnalysisMaxPlot, cConf.SYSTEM_INFO.AutoCycle });
+                    }
+                }
+                finally { File.WriteAllBytes(sXml, arrKeep); }
             }
         }
     }
