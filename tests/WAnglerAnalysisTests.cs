@@ -25,11 +25,11 @@ namespace Tests
         }
 
         /// <summary>Subtract-type dat file of I = I0 exp(-q^2 Rg^2 / 3), q = 0.002 .. 0.08.</summary>
-        static string writeGuinierDat(double dI0, double dRg)
+        static string writeGuinierDat(double dI0, double dRg, int iPoints = 40)
         {
             string sFile = Path.Combine(Path.GetTempPath(), "wan_" + Guid.NewGuid().ToString("N") + ".dat");
             string s = "# Type: Subtract\n# 1st. Column: Q [A-1]\n";
-            for (int i = 1; i <= 40; i++)
+            for (int i = 1; i <= iPoints; i++)
             {
                 double q = 0.002 * i;
                 s += q.ToString("R") + "\t" + (dI0 * Math.Exp(-q * q * dRg * dRg / 3)).ToString("R") + "\t0.01\n";
@@ -43,13 +43,13 @@ namespace Tests
             return new DragEventArgs(new DataObject(DataFormats.FileDrop, arrFile), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
         }
 
-        /// <summary>Drops a made curve on the Analysis tab, opens the plot chosen by sRdb and runs act on it.</summary>
-        static void withPlot(string sRdb, Action<WAngler.fmAnaPlt> act)
+        /// <summary>Drops made curves (by default one) on the Analysis tab, opens the plot chosen by sRdb and runs act on it.</summary>
+        static void withPlot(string sRdb, Action<WAngler.fmAnaPlt> act, params string[] arrFile)
         {
             using (WAngler.fmMain f = new WAngler.fmMain(false, new string[0]))
             {
                 WAngler.uclAnaControl ana = (WAngler.uclAnaControl)((TabControl)f.Controls["tabMain"]).TabPages[7].Controls["uclCtrlAna"];
-                call(ana, "lstAnaFile_DragDrop", null, drop(writeGuinierDat(100, 30)));
+                call(ana, "lstAnaFile_DragDrop", null, drop(arrFile.Length > 0 ? arrFile : new[] { writeGuinierDat(100, 30) }));
                 get<RadioButton>(ana, sRdb).Checked = true;
                 call(ana, "btnAnaPlot_Click", null, EventArgs.Empty);
                 using (WAngler.fmAnaPlt p = Application.OpenForms.OfType<WAngler.fmAnaPlt>().Single())
@@ -74,6 +74,109 @@ namespace Tests
                 Assert.Equal(-300.0, (pts[9].YValues[0] - pts[0].YValues[0]) / (pts[9].XValue - pts[0].XValue), 6);
                 Assert.Equal(Math.Log(100) - 300 * pts[0].XValue, pts[0].YValues[0], 6);
             });
+        }
+
+        /// <summary>Points the Guinier window at the autorg stand-in copied beside the tests.</summary>
+        static void useAutorg(WAngler.fmAnaPlt p)
+        {
+            get<WAngler.clsSetup>(p, "CLS_SETUP").CLS_CONF_PRC.SYSTEM_INFO.AutorgExe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "autorg.exe");
+        }
+
+        /// <summary>Rg, I0, QRg limit and Q range of result panel i.</summary>
+        static string panel(WAngler.fmAnaPlt p, int i)
+        {
+            return string.Join(" ", new[] { "lblGuiResRg_", "lblGuiResI0_", "lblGuiResLimit_", "lblGuiResRngQ_" }.Select(s => get<Label>(p, s + i).Text));
+        }
+
+        [Fact]
+        public void GuinierAllAuto_FitsEveryFile_FillsResultPanelsAndDrawsFitLines()
+        {
+            WAnglerHost.Run(typeof(WAnglerAnalysisTests), nameof(AllAutoBody));
+        }
+
+        public static void AllAutoBody()
+        {
+            WAnglerCalAveTests.AnswerBoxes(); // "get the Rg value of all files?"
+            string[] arrFile = { writeGuinierDat(100, 30), writeGuinierDat(50, 20), writeGuinierDat(200, 25) };
+            var want = new System.Collections.Generic.Dictionary<string, string> {
+                { Path.GetFileName(arrFile[0]), "30.00(0.00) 100.00000(0.00000) 1.26 0.00200000 - 0.04200000" },
+                { Path.GetFileName(arrFile[1]), "20.00(0.00) 50.00000(0.00000) 1.28 0.00200000 - 0.06400000" },
+                { Path.GetFileName(arrFile[2]), "25.00(0.00) 200.00000(0.00000) 1.25 0.00200000 - 0.05000000" } };
+            withPlot("rdbAnaGuinier", p =>
+            {
+                useAutorg(p);
+                get<ToolStripMenuItem>(p, "cntMnAllAutoautorgToolStripMenuItem").PerformClick();
+                for (int i = 0; i < 3; i++)
+                {
+                    Assert.Equal(want[get<Label>(p, "lblGuiResFile_" + i).Text], panel(p, i));
+                    Assert.Equal("autorg", get<Label>(p, "lblGuiRes_Autorg_" + i).Text);
+                }
+                // each fit line starts on its file's first point and stays on its points
+                Chart cht = get<Chart>(p, "chtMain");
+                Series[] arrLine = cht.Series.Where(s => s.Name.EndsWith("_GuiLine")).ToArray();
+                Assert.Equal(3, arrLine.Length);
+                foreach (Series s in arrLine)
+                {
+                    DataPoint[] pts = cht.Series[s.Name.Replace("_GuiLine", "")].Points.ToArray();
+                    Assert.Equal(pts[0].XValue, s.Points[0].XValue, 12);
+                    Assert.Equal(pts[0].YValues[0], s.Points[0].YValues[0], 9);
+                    DataPoint end = pts.Single(d => d.XValue == s.Points[1].XValue);
+                    Assert.Equal(end.YValues[0], s.Points[1].YValues[0], 9);
+                }
+                // Conc 2 on the first row halves its I0/C
+                DataGridView dg = get<DataGridView>(p, "dgPltFileList");
+                dg[7, 0].Value = "2";
+                call(p, "dgPltFileList_CellEndEdit", dg, new DataGridViewCellEventArgs(7, 0));
+                double dI0 = double.Parse(get<Label>(p, "lblGuiResI0_0").Text.Split('(')[0]);
+                Assert.Equal((dI0 / 2).ToString("0.00000"), get<Label>(p, "lblGuiResI0PerC_0").Text);
+            }, arrFile);
+        }
+
+        [Fact]
+        public void GuinierAuto_FitsOnlyTheSelectedRow_AndReportsTooFewPoints()
+        {
+            WAnglerHost.Run(typeof(WAnglerAnalysisTests), nameof(AutoBody));
+        }
+
+        public static void AutoBody()
+        {
+            WAnglerCalAveTests.AnswerBoxes();
+            // the second file has 5 points, fewer than GuinierMinPt (10)
+            string[] arrFile = { writeGuinierDat(100, 30), writeGuinierDat(50, 20, 5) };
+            TextWriter outOrg = Console.Out;
+            StringWriter sw = new StringWriter();
+            Console.SetOut(sw);
+            try
+            {
+                withPlot("rdbAnaGuinier", p =>
+                {
+                    useAutorg(p);
+                    DataGridView dg = get<DataGridView>(p, "dgPltFileList");
+                    Func<string, int> auto = sFile =>
+                    {
+                        int iRow = Enumerable.Range(0, 2).Single(i => (string)dg[4, i].Value == sFile);
+                        dg.ClearSelection();
+                        dg.Rows[iRow].Selected = true;
+                        get<ToolStripMenuItem>(p, "cntMnAutoToolStripMenuItem").PerformClick();
+                        return iRow;
+                    };
+                    int iFit = auto(arrFile[0]);
+                    Assert.Equal("30.00(0.00) 100.00000(0.00000) 1.26 0.00200000 - 0.04200000", panel(p, iFit));
+                    Assert.Equal("--- --- --- ---", panel(p, 1 - iFit));
+                    // two entries: two panels shown, the third hidden
+                    Assert.True(get<Panel>(p, "pnlGuiRes_1").Visible);
+                    Assert.False(get<Panel>(p, "pnlGuiRes_2").Visible);
+                    auto(arrFile[1]);
+                    Assert.Contains("No Guinier range of 10 points or more was found.", sw.ToString());
+                    Assert.Equal("--- --- --- ---", panel(p, 1 - iFit));
+                    Assert.Single(get<Chart>(p, "chtMain").Series.Where(s => s.Name.EndsWith("_GuiLine")));
+                }, arrFile);
+            }
+            finally
+            {
+                Console.SetOut(outOrg);
+                Console.Write(sw.ToString());
+            }
         }
 
         [Fact]

@@ -33,7 +33,7 @@ namespace Tests
         static Dictionary<string, Action<Form>> s_dlg = new Dictionary<string, Action<Form>>();
 
         /// <summary>Answers every message box with Yes (or OK); the texts go to Console.</summary>
-        static Timer AnswerBoxes()
+        internal static Timer AnswerBoxes()
         {
             Timer t = new Timer { Interval = 200 };
             t.Tick += (s, e) =>

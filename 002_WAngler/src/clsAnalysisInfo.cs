@@ -22,6 +22,28 @@ namespace WAngler
         public clsAnalysisData cOrgData = new clsAnalysisData();
         /// <summary>Factor・Conc を掛けた表示用データ</summary>
         public clsAnalysisData cShowData = new clsAnalysisData();
+        /// <summary>Guinier 解析結果 (autorg、無ければ null)</summary>
+        public clsGuinierResult cGuiResult = null;
+    }
+
+    /// <summary>
+    /// Guinier 解析結果 (ln I = ln I0 - Rg^2 q^2 / 3)
+    /// </summary>
+    public class clsGuinierResult
+    {
+        public double dRg;
+        public double dRgSigma;
+        public double dI0;
+        public double dI0Sigma;
+        /// <summary>I0 / Conc</summary>
+        public double dI0PerC;
+        /// <summary>フィット範囲の最初と最後の点 (1 始まり)</summary>
+        public int iFirst;
+        public int iLast;
+        public double dQuality;
+        public double dAggr;
+        /// <summary>AUTORG_APP の添字 (1: autorg, 2: autorg_kek)</summary>
+        public int iAutorg;
     }
 
     /// <summary>

@@ -67,6 +67,10 @@ namespace WAngler
             this.cNormToolStripMenuItem.Click += new EventHandler(this.cNormToolStripMenuItem_Click);
             this.resetToolStripMenuItem.Click += new EventHandler(this.resetToolStripMenuItem_Click);
             this.rangeSpecificationToolStripMenuItem.Click += new EventHandler(this.rangeSpecificationToolStripMenuItem_Click);
+            this.cntMnAutoToolStripMenuItem.Click += new EventHandler(this.autoautorgToolStripMenuItem_Click);
+            this.cntMnAllAutoautorgToolStripMenuItem.Click += new EventHandler(this.allAutoautorgToolStripMenuItem_Click);
+            this.cntMnAutoautorgkekToolStripMenuItem.Click += new EventHandler(this.cntMnAutoautorgkekToolStripMenuItem_Click);
+            this.cntMnAllAutoautorgkekToolStripMenuItem.Click += new EventHandler(this.cntMnAllAutoautorgkekToolStripMenuItem_Click);
             this.tmMemory.Tick += new EventHandler(this.tmMemory_Tick);
             this.FormClosed += new FormClosedEventHandler(this.fmAnaPlt_FormClosed);
             this.Shown += new EventHandler(this.fmAnaPlt_Shown);

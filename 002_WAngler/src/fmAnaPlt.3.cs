@@ -155,6 +155,25 @@ namespace WAngler
 		/// </summary>
 		public void fDrawGuinierLine()
 		{
+			fClearSeriesGuiLine();
+			for (int i = 0; i < m_arrAnalysisList.Count; i++)
+			{
+				clsAnalysisInfo cInfo = m_arrAnalysisList[i];
+				clsGuinierResult cRes = cInfo.cGuiResult;
+				if (!cInfo.bEnable || cRes == null) continue;
+
+				// ln I = ln I0 - Rg^2 q^2 / 3 over the fitted q^2 range, with the shown data's factor
+				Series ser = new Series(cInfo.sFileName + "_GuiLine");
+				foreach (int iPt in new int[] { cRes.iFirst, cRes.iLast })
+				{
+					double dX = cInfo.cShowData.arrData[iPt - 1].dFirstSq;
+					ser.Points.AddXY(dX, Math.Log(cRes.dI0 * cInfo.cShowData.dFactor) - cRes.dRg * cRes.dRg * dX / 3);
+				}
+				ser.ChartType = SeriesChartType.Line;
+				ser.Color = Color.Black;
+				ser.BorderWidth = 2;
+				chtMain.Series.Add(ser);
+			}
 		}
 		#endregion
 		#region グラフ系関数
@@ -1043,6 +1062,13 @@ namespace WAngler
 		/// </summary>
 		private void fSetConcArrGuiResultData()
 		{
+			foreach (clsAnalysisInfo cInfo in m_arrAnalysisList)
+			{
+				if (cInfo.cGuiResult != null)
+				{
+					cInfo.cGuiResult.dI0PerC = cInfo.cGuiResult.dI0 / cInfo.cShowData.dConc;
+				}
+			}
 		}
 		#endregion
 		#region フォルダ選択

@@ -377,9 +377,56 @@ namespace WAngler
 			return sLog;
 		}
 
-		private bool fAutorgAll(object sender, DoWorkEventArgs e)
+		private bool fAutorgAll(object sender, DoWorkEventArgs e, bool bKek = false)
 		{
 			bool bRetStatus = false;
+			BackgroundWorker bw = (BackgroundWorker)sender;
+
+			string sExe = bKek ? APP_AUTORG_KEK : CLS_SETUP.CLS_CONF_PRC.SYSTEM_INFO.AutorgExe;
+			int iMinPt = CLS_SETUP.CLS_CONF_PRC.SYSTEM_INFO.GuinierMinPt;
+			string sMap = "<max>" + m_arrAnalysisList.Count.ToString() + "\t<cap>Autorg...\t<vis>";
+			bw.ReportProgress(0, sMap);
+			for (int ii = 0; ii < m_arrAnalysisList.Count; ii++)
+			{
+				// Auto (one row) leaves the results of the other files as they are.
+				if (m_iAutorgIdx >= 0 && ii != m_iAutorgIdx) { continue; }
+				//		CancelCheck
+				if (!fChkRunProcCancel(bw, e)) { return bRetStatus; }
+
+				clsAnalysisInfo cInfo = m_arrAnalysisList[ii];
+				int iPid = 0;
+				string sOut = "";
+				string sErr = "";
+				if (!clsCommonUtil.startProcess(sExe, "\"" + cInfo.sFileName + "\" --mininterval=" + iMinPt.ToString() + " --format=csv", true, ref iPid, ref sOut, ref sErr))
+				{
+					throw new Exception(sErr);
+				}
+				// csv: File,Rg,Rg StDev,I(0),I(0) StDev,First point,Last point,Quality,Aggregated
+				// (header and one line); the values are read from the end, the file name may hold commas.
+				string[] arrLine = sOut.Trim().Split('\n');
+				string[] arrVal = arrLine[arrLine.Length - 1].Trim().Split(',');
+				int iTop = arrVal.Length - 8;
+				double dRg = 0;
+				if (iTop < 1 || !double.TryParse(arrVal[iTop], out dRg))
+				{
+					throw new Exception("No Guinier range of " + iMinPt.ToString() + " points or more was found.\r\n - " + cInfo.sFileName);
+				}
+				clsGuinierResult cRes = new clsGuinierResult();
+				cRes.dRg = dRg;
+				cRes.dRgSigma = double.Parse(arrVal[iTop + 1]);
+				cRes.dI0 = double.Parse(arrVal[iTop + 2]);
+				cRes.dI0Sigma = double.Parse(arrVal[iTop + 3]);
+				cRes.iFirst = int.Parse(arrVal[iTop + 4]);
+				cRes.iLast = int.Parse(arrVal[iTop + 5]);
+				cRes.dQuality = double.Parse(arrVal[iTop + 6]);
+				cRes.dAggr = double.Parse(arrVal[iTop + 7]);
+				cRes.dI0PerC = cRes.dI0 / cInfo.cShowData.dConc;
+				cRes.iAutorg = bKek ? 2 : 1;
+				cInfo.cGuiResult = cRes;
+
+				sMap = "<cap>Autorg...\t<vis>";
+				bw.ReportProgress(ii + 1, sMap);
+			}
 			bRetStatus = true;
 
 			return bRetStatus;
@@ -611,6 +658,7 @@ namespace WAngler
 		private void bwAutorgKekAll_DoWork(object sender, DoWorkEventArgs e)
 		{
 			BackgroundWorker worker = (BackgroundWorker)sender;
+			fAutorgAll(sender, e, true);
 		}
 		#endregion
 		#endregion

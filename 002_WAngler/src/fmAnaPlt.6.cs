@@ -1051,6 +1051,7 @@ namespace WAngler
 
         private void allAutoautorgToolStripMenuItem_Click(Object sender, EventArgs e)
         {
+            bool bKek = sender == this.cntMnAllAutoautorgkekToolStripMenuItem;
             if (!this.fChkAnalysisList())
             {
                 return;
@@ -1061,12 +1062,12 @@ namespace WAngler
             List<string> strLogInfoList = new List<string>();
             strLogInfoList.Clear();
             // The batch run is logged before processing starts.
-            this.fSetAllAutorgLog(false, ref strLogInfoList);
+            this.fSetAllAutorgLog(bKek, ref strLogInfoList);
             CLS_LOG.Write(strLogInfoList.ToArray(), true);
 
             this.pnlAction_Show(true, 2);
 
-            this.fAutorgAllPrc();
+            if (bKek) { this.fAutorgKekAllPrc(); } else { this.fAutorgAllPrc(); }
             // The scroll handler is called with null arguments to refresh the result panel after
             // the run.
             this.sbvGuiResult_Scroll(null, null);
@@ -1081,14 +1082,46 @@ namespace WAngler
 
         private void cntMnAllAutoautorgkekToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
         {
+            this.allAutoautorgToolStripMenuItem_Click(sender, e);
         }
 
         private void autoautorgToolStripMenuItem_Click(Object sender, EventArgs e)
         {
+            bool bKek = sender == this.cntMnAutoautorgkekToolStripMenuItem;
+            string strMsg = "";
+            if (!this.fChkGuinierAnalysis(ref strMsg))
+            {
+                clsCommonUtil.showMsg(strMsg, MessageBoxButtons.OK);
+                return;
+            }
+            this.fSetArrAnalysisListToDG();
+            fSetStatuslbl("Autorg...");
+            this.pnlAction_Show(true, 2);
+
+            // The run goes through the all-files worker with only the selected entry as target.
+            this.m_iAutorgIdx = this.m_iFileListSelectIndex;
+            bool bRet = bKek ? this.fAutorgKekAllPrc() : this.fAutorgAllPrc();
+            this.m_iAutorgIdx = -1;
+
+            int iPid = 0;
+            string sVersion = "";
+            clsCommonUtil.startProcess(bKek ? APP_AUTORG_KEK : CLS_SETUP.CLS_CONF_PRC.SYSTEM_INFO.AutorgExe, "--version", true, ref iPid, ref sVersion, ref strMsg);
+            List<string> strLogInfoList = new List<string>();
+            this.fSetAutorgLog(this.m_arrAnalysisList[this.m_iFileListSelectIndex].sFileName, bRet, bKek, sVersion.Trim().Split('\n')[0], ref strLogInfoList);
+            CLS_LOG.Write(strLogInfoList.ToArray(), true);
+
+            this.sbvGuiResult_Scroll(null, null);
+            clsGuiUtil.BeginUpdate(this.chtMain);
+            this.fDrawGuinierLine();
+            clsGuiUtil.EndUpdate(this.chtMain);
+
+            this.pnlAction_Show(false, 0);
+            fSetStatuslbl("Autorg...Done.");
         }
 
         private void cntMnAutoautorgkekToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
         {
+            this.autoautorgToolStripMenuItem_Click(sender, e);
         }
 
         private void cntMnGuiAna_SetMenu()

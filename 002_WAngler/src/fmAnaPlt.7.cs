@@ -197,10 +197,60 @@ namespace WAngler
 
         private void pnlGuiResult_Select(string sId)
         {
+            // Panel idx shows the entry sbvGuiResult.Value + idx.
+            Panel[] arrPnl = { this.pnlGuiRes_0, this.pnlGuiRes_1, this.pnlGuiRes_2 };
+            for (int idx = 0; idx < GUI_RESULT_SHOW; idx++)
+            {
+                int ii = sbvGuiResult.Value + idx;
+                bool bSel = ii < m_arrAnalysisList.Count && m_arrAnalysisList[ii].sId.Equals(sId);
+                arrPnl[idx].BackColor = bSel ? FORM_MAIN.COLOR_BACKGROUND : System.Drawing.SystemColors.Window;
+            }
         }
 
         private void pnlGuiResult_SetDataAll(int iStartIdx)
         {
+            string sRng = clsCommonUtil.getFormatToString(CLS_OUTPUT.DigitRange);
+            string sRg = clsCommonUtil.getFormatToString(CLS_OUTPUT.DigitRg);
+            string sI0 = clsCommonUtil.getFormatToString(CLS_OUTPUT.DigitI0);
+            Panel[] arrPnl = { this.pnlGuiRes_0, this.pnlGuiRes_1, this.pnlGuiRes_2 };
+            for (int idx = 0; idx < GUI_RESULT_SHOW; idx++)
+            {
+                int ii = iStartIdx + idx;
+                clsAnalysisInfo cInfo = (ii < m_arrAnalysisList.Count) ? m_arrAnalysisList[ii] : null;
+                clsGuinierResult cRes = (cInfo == null) ? null : cInfo.cGuiResult;
+                // A panel shows only while it has a list entry.
+                arrPnl[idx].Visible = cInfo != null;
+                // File, Q^2 range, Q range, QRg limit, Rg, I0, I0/C, quality, aggregation score, program
+                string[] arrText = Enumerable.Repeat(DEF_STR, 10).ToArray();
+                if (cInfo != null)
+                {
+                    arrText[0] = clsCommonUtil.getFileName(cInfo.sFileName);
+                }
+                if (cRes != null)
+                {
+                    stAnalysisData stFirst = cInfo.cOrgData.arrData[cRes.iFirst - 1];
+                    stAnalysisData stLast = cInfo.cOrgData.arrData[cRes.iLast - 1];
+                    arrText[1] = stFirst.dFirstSq.ToString(sRng) + " - " + stLast.dFirstSq.ToString(sRng);
+                    arrText[2] = stFirst.dFirst.ToString(sRng) + " - " + stLast.dFirst.ToString(sRng);
+                    arrText[3] = (stLast.dFirst * cRes.dRg).ToString(clsCommonUtil.getFormatToString(CLS_OUTPUT.DigitSrgLimit));
+                    arrText[4] = cRes.dRg.ToString(sRg) + "(" + cRes.dRgSigma.ToString(sRg) + ")";
+                    arrText[5] = cRes.dI0.ToString(sI0) + "(" + cRes.dI0Sigma.ToString(sI0) + ")";
+                    arrText[6] = cRes.dI0PerC.ToString(sI0);
+                    arrText[7] = Math.Round(cRes.dQuality * 100).ToString() + "%";
+                    arrText[8] = cRes.dAggr.ToString(clsCommonUtil.getFormatToString(2));
+                    arrText[9] = AUTORG_APP[cRes.iAutorg];
+                }
+                lblGuiResFile_Get(idx).Text = arrText[0];
+                lblGuiResRangeQ2_Get(idx).Text = arrText[1];
+                lblGuiResRangeQ_Get(idx).Text = arrText[2];
+                lblGuiResLimit_Get(idx).Text = arrText[3];
+                lblGuiResRg_Get(idx).Text = arrText[4];
+                lblGuiResI0_Get(idx).Text = arrText[5];
+                lblGuiResI0perC_Get(idx).Text = arrText[6];
+                lblGuiResQuality_Get(idx).Text = arrText[7];
+                lblGuiResAggregate_Get(idx).Text = arrText[8];
+                lblGuiResAutorg_Get(idx).Text = arrText[9];
+            }
         }
 
         private void pnlAction_Show(bool bVisible, int iMsgIndex = 0)

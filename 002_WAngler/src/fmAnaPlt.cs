@@ -62,6 +62,11 @@ namespace WAngler
         private string[] AUTORG_APP = { "", "autorg", "autorg_kek" };
 
         /// <summary>
+        /// autorg の対象 (-1: 全ファイル、他: Auto で選んだ m_arrAnalysisList の添字)
+        /// </summary>
+        private int m_iAutorgIdx = -1;
+
+        /// <summary>
         /// デバックモード
         /// </summary>
         private bool m_bDebug;

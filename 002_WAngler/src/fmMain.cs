@@ -37,6 +37,7 @@ namespace WAngler
                 clsCommonUtil.showMsg(sMsg, (int)clsCommonUtil.enumMessageBoxStyleEx.OK_IconWarning);
             }
 
+            fAdjustmentSystemPath();
             // The linkage flags must be set after loadSystem, because the autorg check below reads
             // LINKAGE_EXTERNAL_EXE.bLinkageAtsas, which depends on the loaded system settings.
             fSetLinkageFlg();

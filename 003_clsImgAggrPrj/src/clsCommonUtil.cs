@@ -386,7 +386,9 @@ namespace clsImgAggrPrj
 
         public static bool chkFileExists(string sFile)
         {
-            return File.Exists(sFile);
+            // Under Mono (MONO_IOMAP) a path with backslashes, such as "autorg_kek\...", is found only
+            // in its full form.
+            return File.Exists(sFile != null && sFile.Contains("\\") ? Path.GetFullPath(sFile) : sFile);
         }
 
         public static bool chkDirExists(string sDir)
@@ -607,7 +609,7 @@ namespace clsImgAggrPrj
         {
             try
             {
-                ProcessStartInfo psi = new ProcessStartInfo(sExe, sArgs);
+                ProcessStartInfo psi = new ProcessStartInfo(sExe.Contains("\\") ? Path.GetFullPath(sExe) : sExe, sArgs);
                 psi.UseShellExecute = false;
                 psi.RedirectStandardOutput = bWait;
                 Process p = Process.Start(psi);
