@@ -76,6 +76,23 @@ namespace Tests
             });
         }
 
+        [Fact]
+        public void PlotWindow_FileClose_ClosesTheWindow()
+        {
+            WAnglerHost.Run(typeof(WAnglerAnalysisTests), nameof(CloseBody));
+        }
+
+        public static void CloseBody()
+        {
+            withPlot("rdbAnaLog", p =>
+            {
+                get<DataGridView>(p, "dgPltFileList").Rows[0].Selected = true; // as on screen
+                get<ToolStripMenuItem>(p, "closeToolStripMenuItem").PerformClick();
+                Assert.True(p.IsDisposed);
+                Assert.Empty(Application.OpenForms.OfType<WAngler.fmAnaPlt>());
+            });
+        }
+
         /// <summary>Points the Guinier window at the autorg stand-in copied beside the tests.</summary>
         static void useAutorg(WAngler.fmAnaPlt p)
         {

@@ -197,12 +197,14 @@ namespace WAngler
 
         private void pnlGuiResult_Select(string sId)
         {
-            // Panel idx shows the entry sbvGuiResult.Value + idx.
+            // Panel idx shows the entry sbvGuiResult.Value + idx. An empty id (no selection, also
+            // while the closing form disposes its grid) marks no panel and reads neither the list
+            // nor the main form.
             Panel[] arrPnl = { this.pnlGuiRes_0, this.pnlGuiRes_1, this.pnlGuiRes_2 };
             for (int idx = 0; idx < GUI_RESULT_SHOW; idx++)
             {
                 int ii = sbvGuiResult.Value + idx;
-                bool bSel = ii < m_arrAnalysisList.Count && m_arrAnalysisList[ii].sId.Equals(sId);
+                bool bSel = sId.Length > 0 && ii < m_arrAnalysisList.Count && m_arrAnalysisList[ii].sId.Equals(sId);
                 arrPnl[idx].BackColor = bSel ? FORM_MAIN.COLOR_BACKGROUND : System.Drawing.SystemColors.Window;
             }
         }
