@@ -829,9 +829,9 @@ namespace PointPickViewer
             int i = 0;
             for (i = 0; i < arrContents.Length; i++)
             {
-                // Lines are trimmed here, so the leading-whitespace tests below see the trimmed
-                // text.
-                string sLine = arrContents[i].Trim();
+                // Only trailing blanks are trimmed here, so the leading-whitespace tests below see
+                // the original indentation.
+                string sLine = arrContents[i].TrimEnd();
                 string sValue = "";
 
                 if (blBreak)
@@ -888,7 +888,7 @@ namespace PointPickViewer
                         }
                         else
                         {
-                            if (Regex.IsMatch(sLine, @"^\s{1}.{11}\s{2}"))
+                            if (Regex.IsMatch(sLine, @"^\s{1}\S.{10}\s{2}"))
                             {
                                 //file column ( - column)
                             }
@@ -899,10 +899,10 @@ namespace PointPickViewer
                                     //data row
                                     //double space --> tab
                                     sLine = sLine.Trim();
-                                    // Runs of two spaces become tabs, so getLineDataValue can
+                                    // Runs of two or more spaces become one tab, so getLineDataValue can
                                     // split the fixed-width columns; for example "0.00988
                                     // 0.00152" becomes "0.00988\t0.00152".
-                                    sLine = sLine.Replace("  ", "\t");
+                                    sLine = Regex.Replace(sLine, @" {2,}", "\t");
 
                                     //q   inten   se
                                     clsData cData = new clsData();
