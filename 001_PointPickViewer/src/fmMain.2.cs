@@ -748,7 +748,7 @@ namespace PointPickViewer
 						// The files drawn in this pass are recorded so that fDeleteOnTraceFile can
 						// later take exactly these out of the pending list. Files added while
 						// drawing stay pending.
-						this.m_arrDoneFile = this.m_arrOnTraceFile.ToArray();
+						this.m_arrDoneFile = tmpList;
 					}
 
 				} catch (Exception e) {

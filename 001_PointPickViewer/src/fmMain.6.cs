@@ -746,12 +746,13 @@ namespace PointPickViewer
                     fReceiveData(this.m_dPoint, arrSendFiles);
                 }
 
-                int iCount = this.m_arrOnTraceFile.Count;
+                var lstDrawn = this.m_arrOnTraceFile;
+                int iCount = lstDrawn.Count;
                 fDrawData();
 
-                // The trace file list is cleared only when fDrawData added no entries to it.
-                // Otherwise the entries stay for the next cycle.
-                if (iCount == this.m_arrOnTraceFile.Count)
+                // The trace file list is cleared only when fDrawData added no entries to it and
+                // no new list arrived while drawing. Otherwise the entries stay for the next cycle.
+                if (iCount == this.m_arrOnTraceFile.Count && ReferenceEquals(lstDrawn, this.m_arrOnTraceFile))
                 {
                     this.m_arrOnTraceFile.Clear();
                 }
