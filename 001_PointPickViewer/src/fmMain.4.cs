@@ -113,13 +113,13 @@ namespace PointPickViewer
 
             int iChtCount = 0;
 
-            // idx counts only entries with PlotFlg set. The chart position is therefore not the
-            // array index when some entries are not plotted.
+            // idx is the array index, which is also the chart position minus one, whether or not
+            // other entries are plotted.
             for (int i=0; i < m_cPointData.arrData.Length; i++)
             {
                 if (m_cPointData.arrData[i].PlotFlg)
                 {
-                    if(idx == iChtCount)
+                    if(idx == i)
                     {
                         retId = m_cPointData.arrData[i].Id;
                         retCol1 = m_cPointData.arrData[i].Data.Col1;
@@ -147,6 +147,9 @@ namespace PointPickViewer
             if (!clsCommonUtil.sortList(arrFileList, ref ltFile, ref sErr))
             {
                 clsCommonUtil.showMsg(sErr);
+                dgvFileList.RowEnter += dgvFileList_RowEnter;
+                fLockControl(false);
+                pnlAction_SetVisible(false, "");
                 return;
             }
 
@@ -1023,7 +1026,7 @@ namespace PointPickViewer
                         }
                     }
                 }
-                if(iIndexE > iIndexPos)
+                if(iIndexPos >= 0 && iIndexE > iIndexPos)
                 {
                     iIndexE = iIndexE - iIndexPos;
                 }
