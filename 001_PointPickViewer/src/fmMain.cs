@@ -238,11 +238,12 @@ namespace PointPickViewer
       
         //
         // Windows のレイアウトでスクリーン座標を基準にしている可能性があるので
-        // クライアント座標に変換する
-        Point pClient = this.PointToClient(m_pLocation);
-        // The Location argument is taken as screen coordinates and passed through PointToClient
-        // before it is assigned to Location. Moving this after fInit, which calls Show, would make
+        // スクリーン座標のまま表示位置に使う
+        Point pClient = m_pLocation;
+        // The Location argument is taken as screen coordinates and assigned to Location as is.
+        // Moving this after fInit, which calls Show, would make
         // the form appear at the default position first.
+        StartPosition = FormStartPosition.Manual;
         this.Location = pClient;
       }
       else
