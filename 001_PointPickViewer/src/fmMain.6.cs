@@ -345,7 +345,7 @@ namespace PointPickViewer
             sLog += "Pt=" + e.Point.ToString() + ", ";
             sLog += "File=" + e.FileList.Length.ToString() + "\r\n";
 
-            txtLog_SetLog(sLog);
+            Invoke(new RemoteTraceDelegate(() => txtLog_SetLog(sLog)));
 
             fReceiveCommand(e.Command, e.Point, e.FileList);
 

@@ -26,7 +26,7 @@ namespace PointPickViewer {
             switch ((emRemoteTraceCommand)iCommand) {
 
                 case emRemoteTraceCommand.CMD_EXECUTE :
-                    this.Show();
+                    Invoke(new RemoteTraceDelegate(this.Show));
                     break;
 
                 case emRemoteTraceCommand.CMD_DATA_CLEAR :
@@ -295,6 +295,10 @@ namespace PointPickViewer {
 
             bool bRet = false;
             String sRet = "";
+            int iWidth = chtMain.Size.Width;
+            int iHeight = chtMain.Size.Height;
+            DockStyle dockTemp = chtMain.Dock;
+            Font fTemp = null;
 
             try {
 
@@ -305,14 +309,14 @@ namespace PointPickViewer {
                 // A docked control has its size set by its parent. Docking must be cleared for the
                 // Width and Height below to take effect.
                 chtMain.Dock = System.Windows.Forms.DockStyle.None;
-                int iWidth = chtMain.Size.Width;
-                int iHeight = chtMain.Size.Height;
+                iWidth = chtMain.Size.Width;
+                iHeight = chtMain.Size.Height;
                 chtMain.Width = pSize.X;
                 chtMain.Height = pSize.Y;
 
                 // Only the X label font is saved. All four fonts are restored from it afterwards,
                 // so any earlier differences between the four are lost.
-                Font fTemp = chtMain.ChartAreas[0].AxisX.LabelStyle.Font;
+                fTemp = chtMain.ChartAreas[0].AxisX.LabelStyle.Font;
 
                 // The font size comes from the capture dialog. A size of 0 or less makes the Font
                 // constructor throw, which ends up in the catch below.
@@ -323,27 +327,29 @@ namespace PointPickViewer {
 
                 fSaveControlImage(chtMain, sFile);
 
-                // The size is restored to the values read before resizing. Dock is not set back
-                // here.
-                chtMain.Width = iWidth;
-                chtMain.Height = iHeight;
-
-                chtMain.ChartAreas[0].AxisX.LabelStyle.Font = fTemp;
-                chtMain.ChartAreas[0].AxisY.LabelStyle.Font = fTemp;
-                chtMain.ChartAreas[0].AxisX.TitleFont = fTemp;
-                chtMain.ChartAreas[0].AxisY.TitleFont = fTemp;
-
-                // Anti-aliasing is turned on only for the saved image and switched off afterwards.
-                // Both happen only when no exception is thrown.
-                chtMain.AntiAliasing = AntiAliasingStyles.None;
-
-                clsGuiUtil.EndUpdate(chtMain);
-
                 bRet = true;
 
             } catch (Exception er) {
                 bRet = false;
                 sRet = er.Message;
+            } finally {
+
+                // The size is restored to the values read before resizing, then Dock is set back.
+                chtMain.Width = iWidth;
+                chtMain.Height = iHeight;
+                chtMain.Dock = dockTemp;
+
+                if (fTemp != null) {
+                    chtMain.ChartAreas[0].AxisX.LabelStyle.Font = fTemp;
+                    chtMain.ChartAreas[0].AxisY.LabelStyle.Font = fTemp;
+                    chtMain.ChartAreas[0].AxisX.TitleFont = fTemp;
+                    chtMain.ChartAreas[0].AxisY.TitleFont = fTemp;
+                }
+
+                // Anti-aliasing is turned on only for the saved image and switched off afterwards.
+                chtMain.AntiAliasing = AntiAliasingStyles.None;
+
+                clsGuiUtil.EndUpdate(chtMain);
             }
 
             retErr = sRet;
