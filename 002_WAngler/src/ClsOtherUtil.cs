@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -412,7 +413,7 @@ namespace WAngler
                 for (int i = 0; i < fileList.Count; i++)
                 {
                     // 仕様上決まった文字列が含まれているか
-                    if (FILE_SPECIFIC_STR.Equals(fileList[i].Substring(0,FILE_SPECIFIC_STR.Length)))
+                    if (fileList[i].StartsWith(FILE_SPECIFIC_STR, StringComparison.Ordinal))
                     {
                         // 一意な文字が含まれているとき、削除しない
                         continue;
@@ -506,6 +507,7 @@ namespace WAngler
                 for (int i = 0; i < fileList.Count; i++)
                 {
                     // 拡張子あり、年月日部分の文字列を取り出す(YYYYMMDD)
+                    if (fileList[i].Length < FILE_SPECIFIC_STR.Length + 8) { continue; }
                     sDate = fileList[i].Substring(FILE_SPECIFIC_STR.Length, 8);
 
                     // ファイル名の年月日に変換
@@ -515,9 +517,9 @@ namespace WAngler
                     int.TryParse(sDate.Substring(0, 4), out year);
                     int.TryParse(sDate.Substring(4, 2), out month);
                     int.TryParse(sDate.Substring(6, 2), out day);
-                    // A failed TryParse leaves 0, which is not a valid year, month or day, so the
-                    // constructor throws instead of the file being skipped.
-                    DateTime dtDate = new DateTime(year, month, day);
+                    // A name whose date part is not a valid yyyyMMdd date is skipped.
+                    DateTime dtDate;
+                    if (!DateTime.TryParseExact(sDate, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out dtDate)) { continue; }
 
                     // 指定日数存在していて、既に以前の場合削除する
                     if (dtDate < DelTargetDay)
