@@ -269,7 +269,7 @@ namespace WAngler
         public void setOutputFile(string sDir, string sFile)
         {
             string sReadFile = clsCommonUtil.getFileNameWithoutExtension(sFile);
-            setOutputFile(sDir, sReadFile, FILE_EXTENSION);
+            setOutputFile(sDir, sFile, FILE_EXTENSION);
         }
 
         /* データ設定 */
