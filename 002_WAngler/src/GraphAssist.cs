@@ -319,11 +319,8 @@ namespace WAngler
         //Col１比較メソッド
         public static int CompareCol1Data(clsPlotData a, clsPlotData b)
         {
-        	// Scales the Col1 difference by 100000 and truncates to int, so two values closer than
-        	// 0.00001 compare as equal, and a scaled difference beyond int range does not give a
-        	// reliable sign. For example, Col1 values 0.123456 and 0.123451 give (int)0.5, which
-        	// is 0.
-        	return (int)(((a.Col1 * 100000) - (b.Col1 * 100000)));
+        	// Compares the Col1 values directly, so the sort order stays consistent.
+        	return a.Col1.CompareTo(b.Col1);
         }
 		
 		/// <summary>
@@ -337,9 +334,8 @@ namespace WAngler
 
         public static int CompareCol2Data(clsPlotData a, clsPlotData b)
         {
-        	// Uses the same scaling and truncation rule as the Col1 comparer, so Col2 values
-        	// closer than 0.00001 count as equal when sorting.
-        	return (int)(((a.Col2 * 100000) - (b.Col2 * 100000)));
+        	// Compares the Col2 values directly, so the sort order stays consistent.
+        	return a.Col2.CompareTo(b.Col2);
         }
 
         //Col1,2最大最小値を設定する

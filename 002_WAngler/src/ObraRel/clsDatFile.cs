@@ -322,9 +322,8 @@ namespace WAngler
 
         public static int CompareCol1Data(clsDatDataParam a, clsDatDataParam b)
         {
-            // Values are scaled by 100000 before the cast to int, so differences below 0.00001
-            // compare as equal. For example, 1.5 against 1.2 gives 30000, so 1.5 sorts after 1.2.
-            return ((int)((a.Col1 * 100000) - (b.Col1 * 100000)));
+            // Compares the Col1 values directly, so the sort order stays consistent.
+            return a.Col1.CompareTo(b.Col1);
         }
 
     }
