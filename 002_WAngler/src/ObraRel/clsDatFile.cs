@@ -232,6 +232,9 @@ namespace WAngler
                 cClone._cDarkCh = new clsCounterCh(this._cDarkCh);
             }
             cClone.CounterFile = this.CounterFile;
+            cClone._ImageFiles = new List<string>(this._ImageFiles);
+            cClone._emType = this._emType;
+            cClone._emUnit = this._emUnit;
             return cClone;
         }
         object ICloneable.Clone()
