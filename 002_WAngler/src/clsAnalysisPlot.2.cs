@@ -84,7 +84,7 @@ namespace WAngler
 				// When Conc is not 1, the factor is replaced so that the first shown point becomes
 				// 1/Conc; e.g. Conc 2 and first I 50 give a factor of 0.01, so that point becomes
 				// 0.5. An empty arrData throws here.
-				refAnaInfo.cShowData.dFactor = 1/(refAnaInfo.cShowData.dConc * refAnaInfo.cShowData.arrData[0].dI);
+				refAnaInfo.cShowData.dFactor = 1/(refAnaInfo.cShowData.dConc * refAnaInfo.cOrgData.arrData[0].dI);
 			}
 
 			for (int i=0; i< refAnaInfo.cShowData.arrData.Count; i++)
