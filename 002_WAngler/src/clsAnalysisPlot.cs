@@ -283,11 +283,12 @@ namespace WAngler
             try
             {
                 // A matching index stores the shared entry itself, not a copy, into retInfo. The
-                // method still returns false even when it succeeds, and a negative index throws
+                // method returns true when it succeeds, and a negative index throws
                 // and is caught.
                 if (m_arrAnaInfo.Count > iIdx)
                 {
                     retInfo = m_arrAnaInfo[iIdx];
+                    bRetc = true;
                 }
             }
             catch (Exception ex)
