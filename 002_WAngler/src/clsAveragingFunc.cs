@@ -519,7 +519,7 @@ namespace WAngler
                             dValue = 0;
                             // Lines with too few fields, such as blank lines, are skipped without
                             // error.
-                            if (strary.Length > iMax)
+                            if (strary.Length > iMax && strary.Length >= cFacility.ImgCol)
                             {
                                 clsCounterItemInfo cItem = new clsCounterItemInfo();
                                 stCounterFactor[] arrInfo = new stCounterFactor[cFacility.CounterFile.Count];
