@@ -155,9 +155,10 @@ namespace WAngler{
             if (this._arrChInfo != null) cOut._arrChInfo = new List<clsCounterCh>(_arrChInfo);
 
             cOut._arrNoFiles.Clear();
-            // The average is not carried over here, unlike the copy constructor, so the clone
-            // keeps the empty average that setFile gave it.
+            // The average is copied after setFile, as in the copy constructor, so setFile's reset
+            // does not empty it.
             if (this._arrNoFiles.Count>0) cOut._arrNoFiles = new List<string>(_arrNoFiles);
+            if (this._cChAve != null) cOut._cChAve = new clsCounterCh(_cChAve);
             return cOut;
         }
         object ICloneable.Clone() {
@@ -243,7 +244,7 @@ namespace WAngler{
                 _arrChInfo = new List<clsCounterCh>(cSource._arrChInfo);
             }
 
-            // Unlike Clone, this copies the average too.
+            // Like Clone, this copies the average too.
             if (cSource._cChAve != null) _cChAve = new clsCounterCh(cSource._cChAve);
 
             this.Category     = cSource.Category;
