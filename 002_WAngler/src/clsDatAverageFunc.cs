@@ -66,7 +66,7 @@ namespace WAngler
                 m_sOutputName = this.m_sOutputName,
                 m_emOutputType = this.m_emOutputType,
                 m_arrFile = new List<string>(this.m_arrFile),
-                m_arrData = new List<clsDatDataParamEx>(this.m_arrData),
+                m_arrData = this.m_arrData.ConvertAll(x => x.Clone()),
             };
         }
 
