@@ -770,7 +770,10 @@ namespace WAngler
                     cInf.CounterFile = sCounterFile;
                     cInf.setFile(lsCategoryImages.ToArray());
 
-                    retSubtract.CategoryData.setCategoryDataInfo(emFileCategory, cInf);
+                    if (retSubtract.CategoryData != null)
+                    {
+                        retSubtract.CategoryData.setCategoryDataInfo(emFileCategory, cInf);
+                    }
 
                     iCnt = iEndIndex;
                 }
