@@ -37,6 +37,7 @@ namespace WAngler
 
             for (int i = 0; i < arrContents.Length; i++)
             {
+                string rawLine = arrContents[i];
                 string line = arrContents[i].Trim();
                 string sData = "";
 
@@ -70,9 +71,8 @@ namespace WAngler
 
                 if (i == 0)
                 {
-                    // Needs a leading space, but the line has already been trimmed, so this test
-                    // can only fail and the date is never set.
-                    if (Regex.IsMatch(line, @"^ \d{1,2}-[a-zA-Z]{3}-\d{4}"))
+                    // Needs a leading space, so the untrimmed line is tested.
+                    if (Regex.IsMatch(rawLine, @"^ \d{1,2}-[a-zA-Z]{3}-\d{4}"))
                     {
                         //622はInts on でこべてて日付がない
                         //1行目-622によると、空白1つから始まり、1～2桁の数字の後[a-zA-Z}3文字の後 - 4桁数字 となる
@@ -81,7 +81,7 @@ namespace WAngler
                         retParam.Date = sData;
                     }
                 }
-                else if (Regex.IsMatch(line, @"^\S{1}.{11}\s{2}"))
+                else if (Regex.IsMatch(rawLine, @"^\S{1}.{11}\s{2}"))
                 {
                     //622は2タブ区切り
                     //2行目
@@ -93,21 +93,20 @@ namespace WAngler
                     retParam.SampleConc = dConc;
                     retParam.SampleMulti = dMulti;
                 }
-                else if (Regex.IsMatch(line, @"^\s{1}.{11}\s{2}"))
+                else if (Regex.IsMatch(rawLine, @"^\s{1}\S.{10}\s{2}"))
                 {
                     double dConc = 0;
                     double dMulti = 0;
                     getParamToAxis(line, ref dConc, ref dMulti);
                     retParam.BackgroundMulti = dMulti;
                 }
-                else if (Regex.IsMatch(line, @"^\s{2}"))
+                else if (Regex.IsMatch(rawLine, @"^\s{2}"))
                 {
                     //622によるとスペース8個で始まっているが、誤差がありそうなので2行空白から始まる場合
                     //   1.327420E-002  7.532406E+000  1.404083E+001 -> タブ区切りに変更する(半角スペース1～3つ分？)
                     line = line.Trim();
-                    // Only pairs of spaces become tabs, so a single space or an odd run leaves a
-                    // space inside a field and that row is dropped.
-                    line = line.Replace(@"  ", @"	");
+                    // Runs of two or more spaces become one tab.
+                    line = Regex.Replace(line, @" {2,}", @"	");
 
                     clsPlotData result = new clsPlotData();
 
