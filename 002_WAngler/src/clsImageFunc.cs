@@ -1290,7 +1290,7 @@ namespace WAngler
                 if (bRetmp != null)
                 {
                     bRetmp.Dispose();
-                    bRetmp = null;
+                    bRetmp = new Bitmap(bmp);
                 }
             }
             finally
@@ -1359,7 +1359,7 @@ namespace WAngler
                 if (bmpRet != null)
                 {
                     bmpRet.Dispose();
-                    bmpRet = null;
+                    bmpRet = new Bitmap(bmp);
                 }
             }
             finally
@@ -1505,7 +1505,7 @@ namespace WAngler
                         // segments.
                         System.Threading.Tasks.Parallel.For(0, posArr.Length - 1, i =>
                         {
-                            g.DrawLine(pen, posArr[i], posArr[i + 1]);
+                            lock (g) { g.DrawLine(pen, posArr[i], posArr[i + 1]); }
                         }
                         );
                         pen.Dispose();
@@ -1609,7 +1609,7 @@ namespace WAngler
                         Pen pen = new Pen(clrDraw, 1);
                         System.Threading.Tasks.Parallel.For(0, posArr.Length - 1, i =>
                         {
-                            g.DrawLine(pen, posArr[i], posArr[i + 1]);
+                            lock (g) { g.DrawLine(pen, posArr[i], posArr[i + 1]); }
                         }
                         );
                         pen.Dispose();
