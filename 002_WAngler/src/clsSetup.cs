@@ -163,6 +163,15 @@ namespace WAngler
                 clone.ARR_ALL_FILE = new List<string>(this.ARR_ALL_FILE);
             }
             clone.ERR_MSG = this.ERR_MSG;
+            clone._NormlizeMode = this._NormlizeMode;
+            clone._EnterNormlizeFactor = this._EnterNormlizeFactor;
+            clone.DARK_UNIT = this.DARK_UNIT;
+            clone.AUTORUN_PRC_FLG = this.AUTORUN_PRC_FLG;
+            clone.AUTORUN_ON = this.AUTORUN_ON;
+            if (null != this.AUTORUN_PRCED_FILE)
+            {
+                clone.AUTORUN_PRCED_FILE = new List<string>(this.AUTORUN_PRCED_FILE);
+            }
             return clone;
         }
         /// <summary>
@@ -394,10 +403,9 @@ namespace WAngler
             chkHead = sArr[0];
             if (sArr.Length > 3)
             {
-                // The loop stops at Length-3, so the part just before the cycle number is never
-                // joined into the head. For "a_b_c_01_002" this gives head "a_b", cycle "01" and
-                // img "002", and "c" is dropped.
-                for (int i = 1; i < (sArr.Length - 3); i++)
+                // Every part before the cycle number is joined into the head. For "a_b_c_01_002"
+                // this gives head "a_b_c", cycle "01" and img "002".
+                for (int i = 1; i < (sArr.Length - 2); i++)
                 {
                     chkHead += "_" + sArr[i];
                 }
@@ -460,7 +468,7 @@ namespace WAngler
                 {
                     arrRet = new System.Collections.ArrayList(arrAry);
                 }
-                bRet = true;
+                bRet = (iStart >= 0 && iEnd >= 0);
             }
             catch (Exception e)
             {
