@@ -148,8 +148,7 @@ namespace WAngler
         }
 
         /// <summary>
-        /// The finalizer releases both bitmaps. Because clones share these bitmaps, one object
-        /// being finalized can dispose bitmaps another still uses.
+        /// The finalizer releases both bitmaps. Each clone holds its own copies of these bitmaps.
         /// </summary>
         ~clsShowImg()
         {
@@ -176,9 +175,18 @@ namespace WAngler
         /// <returns> new　ShowImg</returns>
         public clsShowImg Clone()
         {
-            // A shallow copy: the clone shares the same bitmaps, setup and intensity objects.
-            // Disposing a bitmap through either object affects both.
-            return (clsShowImg)this.MemberwiseClone();
+            // The clone shares the setup and intensity objects but gets its own copies of the
+            // bitmaps.
+            clsShowImg clone = (clsShowImg)this.MemberwiseClone();
+            if (bmpOriginal != null)
+            {
+                clone.bmpOriginal = new Bitmap(bmpOriginal);
+            }
+            if (bmpProcess != null)
+            {
+                clone.bmpProcess = new Bitmap(bmpProcess);
+            }
+            return clone;
         }
 
         #region ICloneable メンバ
@@ -471,10 +479,9 @@ namespace WAngler
             double dY = y * m_dShowScale - m_iStartY * m_dShowScale;
 
             System.Drawing.Point pt1 = new System.Drawing.Point(0, (int)dY);
-            // The end of the horizontal line uses the scaled base height, and drawLineY uses the
-            // base width for its vertical end. On a non-square image these differ from the span
-            // actually crossed.
-            System.Drawing.Point pt2 = new System.Drawing.Point((int)(m_ulHeightBase * m_dShowScale), (int)dY);
+            // The end of the horizontal line uses the scaled base width, and drawLineY uses the
+            // base height for its vertical end.
+            System.Drawing.Point pt2 = new System.Drawing.Point((int)(m_ulWidthBase * m_dShowScale), (int)dY);
 
             Bitmap out_bitmap = getBitmapKind(iBitmap);	// overlay or original
             Bitmap res_bitmap = drawLineMain(clr, pt1, pt2, out_bitmap);	// redraw line
@@ -491,7 +498,7 @@ namespace WAngler
             double dX = x * m_dShowScale - m_iStartX * m_dShowScale;
 
             System.Drawing.Point pt1 = new System.Drawing.Point((int)dX, 0);
-            System.Drawing.Point pt2 = new System.Drawing.Point((int)dX, (int)(m_ulWidthBase * m_dShowScale));
+            System.Drawing.Point pt2 = new System.Drawing.Point((int)dX, (int)(m_ulHeightBase * m_dShowScale));
 
             Bitmap out_bitmap = getBitmapKind(iBitmap);	// overlay or original
             Bitmap res_bitmap = drawLineMain(clr, pt1, pt2, out_bitmap);	// redraw line
