@@ -92,9 +92,11 @@ namespace WAngler
         /// </summary>
         ~clsStandardInfo()
         {
-            m_cStandardList.Clear();
+            if (m_cStandardList != null)
+            {
+                m_cStandardList.Clear();
+            }
             CLS_CONF_PRC = null;
-            GC.Collect();
         }
 
         /// <summary>
@@ -299,7 +301,7 @@ namespace WAngler
                         iRetMax = cFalicity.CounterFile[j].Col;
                     }
                 }
-                iRetMax--;      //カウンタファイル登録インデックスに1足してあるので考慮する。
+
             }
 
             return iRetMax;
