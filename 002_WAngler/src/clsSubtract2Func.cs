@@ -67,7 +67,7 @@ namespace WAngler
         /// <returns>成否</returns>
         public bool subtractSample(string sSampleFile,double dConc, double dMulti, double dTransSample)
         {
-            bool bRet = true;
+            bool bRet = false;
             try
             {
                 if (this.setSampleInfo(sSampleFile, dConc, dMulti))
@@ -166,7 +166,7 @@ namespace WAngler
                     }
                     else
                     {
-                        // A mismatch keeps the old Data and still returns true, so check ErrMsg.
+                        // A mismatch keeps the old Data and returns false; ErrMsg gives the reason.
                         m_sErrMsg = "The number of data is different.";
                     }
                 }
