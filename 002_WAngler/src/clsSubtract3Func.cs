@@ -51,9 +51,9 @@ namespace WAngler
         /// <returns>成否</returns>
         public bool subtractSample(string sSampleFile, double dConc, double dMulti, double dTransSample)
         {
-            bool bRet = true;
+            bool bRet = false;
             try{
-                // When loading the sample fails, the method returns true with the old Data still
+                // When loading the sample fails, the method returns false with the old Data still
                 // in place. Check ErrMsg.
                 if (setSampleInfo(sSampleFile, dConc, dMulti))
                 {
@@ -156,8 +156,8 @@ namespace WAngler
                     }
                     else
                     {
-                        // A count mismatch returns true with the old Data, so only ErrMsg signals
-                        // it.
+                        // A count mismatch returns false with the old Data; ErrMsg gives the
+                        // reason.
                         m_sErrMsg = "The number of data is different.";
                     }
                 }
