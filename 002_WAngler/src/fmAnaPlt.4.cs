@@ -38,7 +38,7 @@ namespace WAngler
                     bmp = fCreatCaptureInfo();
                 }
                 // Every chart change between BeginUpdate and EndUpdate is temporary for the
-                // capture. An exception inside skips both the restore steps and EndUpdate.
+                // capture. The restore steps and EndUpdate run even if saving the image throws.
                 clsGuiUtil.BeginUpdate(chtMain);
 
                 //※設定情報はユーザーの指定された設定にする
@@ -59,8 +59,12 @@ namespace WAngler
                 chtMain.ChartAreas[0].AxisY.TitleFont = chtMain.ChartAreas[0].AxisX.LabelStyle.Font;
 
                 //プロット画像保存処理
+                try
+                {
                 CLS_OUTPUT.saveControlImage(chtMain, bmp, iSpace, sFile);
-
+                }
+                finally
+                {
                 chtMain.Width = iBeforeWidth;
                 chtMain.Height = iBeforeHeight;
                 chtMain.ChartAreas[0].AxisX.LabelStyle.Font = bsFont;
@@ -74,6 +78,7 @@ namespace WAngler
                 chtMain.AntiAliasing = AntiAliasingStyles.None;
                 chtMain.Dock = DockStyle.Fill;
                 clsGuiUtil.EndUpdate(chtMain);
+                }
                 CLS_LOG.WriteOneLine("<<-- Output capture image End.", true);
                 bRet = true;
             }
