@@ -120,6 +120,10 @@ namespace WAngler
             if (e.Control && e.KeyCode == Keys.V)
             {
                 // Paste is accepted only into columns 5, 6 and 7.
+                if (this.dgPltFileList.CurrentCell == null)
+                {
+                    return;
+                }
                 int iColmIndex = this.dgPltFileList.CurrentCell.ColumnIndex;
                 if (iColmIndex != 7 && iColmIndex != 6 && iColmIndex != 5)
                 {
@@ -823,6 +827,9 @@ namespace WAngler
                 {
                     // A cursor outside the full data range returns here and leaves the view
                     // unchanged.
+                    clsGuiUtil.EndUpdate(this.chtMain);
+                    this.chtMain.Refresh();
+                    this.fSetPnlMsCapParam();
                     return;
                 }
 
@@ -1039,7 +1046,7 @@ namespace WAngler
             }
 
             strMsg = "Are you sure that you want to get the Rg value of all files in the list?\r\n";
-            if (clsCommonUtil.showMsg(strMsg, MessageBoxButtons.YesNoCancel) == DialogResult.No)
+            if (clsCommonUtil.showMsg(strMsg, MessageBoxButtons.YesNoCancel) != DialogResult.Yes)
             {
                 strMsg = "Processing was interrupted.\r\n";
                 clsCommonUtil.showMsg(strMsg, MessageBoxButtons.OK);
