@@ -1258,9 +1258,12 @@ namespace WAngler
                 m_emRefineMode = emMonitorRefine.Prefix;
                 sTempMsg = txtPrefix.Text.Trim();
             }
+            else
+            {
+                m_emRefineMode = emMonitorRefine.None;
+            }
 
-            // With the checkbox off the prefix is cleared, but m_emRefineMode is not reset to
-            // None.
+            // With the checkbox off the prefix is cleared and m_emRefineMode is reset to None.
             m_sRefinePrefix = sTempMsg;
 
             //--
@@ -1712,6 +1715,11 @@ namespace WAngler
 
             // Also reached through the Delete key from PreviewKeyDown, so the current row is
             // whatever cell has focus.
+            if (dgv.CurrentRow == null)
+            {
+                return;
+            }
+
             int iCtrl = dgv.CurrentRow.Index;
 
             if (iCtrl < 0 || iCtrl >= CATEGORY_COUNT)
