@@ -422,6 +422,8 @@ namespace WAngler
                 {
                     sMsg = "Invalid file has been selected.\r\n\r\n" + sMsg;
                     clsCommonUtil.showMsg(sMsg);
+                    m_arrCounterFile = new List<string>(fSortCounterFile(m_arrCounterFile.ToArray()));
+                    dgvCounterFile_AllSet();
                     return;
                 }
 
