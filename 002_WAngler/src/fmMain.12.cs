@@ -171,7 +171,7 @@ namespace WAngler
         {
             string sDbgMsg = "";
 
-            // Both the grid and ARR_MASK_RANGE must be non-empty, and the selected index must be
+            // Both the grid and ARR_MASK_RANGE must be non-empty, and the entered row index must be
             // within ARR_MASK_RANGE, because the grid rows map to the list by position.
             if ((dgvMskRange.Rows.Count == 0) || (ARR_MASK_RANGE.Count == 0))
             {
@@ -181,10 +181,7 @@ namespace WAngler
             }
 
             int index = -1;
-            if (dgvMskRange.SelectedRows.Count > 0)
-            {
-                index = dgvMskRange.SelectedRows[0].Index;
-            }
+            index = e.RowIndex;
             if ((index < 0) || (index >= ARR_MASK_RANGE.Count))
             {
                 sDbgMsg = "Err dgvMskRange_RowEnter: Data num is Invalid.";
@@ -338,7 +335,9 @@ namespace WAngler
 
             ARR_RANGE_LIST.RemoveAt(idx);
 
+            dgvAveRangeList.CellValueChanged -= new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvAveRangeList_CellValueChanged);
             dgvAveRangeList_Set();
+            dgvAveRangeList.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvAveRangeList_CellValueChanged);
 
             clsGuiUtil.dgv_ClearSelection(dgvAveRangeList);
 
@@ -500,8 +499,8 @@ namespace WAngler
             }
 
             // The handler is detached while it writes back into cells, so clearing the name does
-            // not re-enter it. It is reattached only inside the column 2-4 branch; an edit to any
-            // other column leaves it detached.
+            // not re-enter it. It is reattached after the column checks, whatever column was
+            // edited.
             dgvAveRangeList.CellValueChanged -= new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvAveRangeList_CellValueChanged);
 
             if ((e.ColumnIndex == 2) || (e.ColumnIndex == 3) || (e.ColumnIndex == 4))  // 3:Avg, 4:Name
@@ -562,9 +561,9 @@ namespace WAngler
                 }
 
                 fChgAverageListAll();
-
-                dgvAveRangeList.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvAveRangeList_CellValueChanged);
             }
+
+            dgvAveRangeList.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvAveRangeList_CellValueChanged);
         }
         /// <summary>
         /// Only rows with Avg checked and a non-null name take part, and the row being edited is
@@ -727,7 +726,7 @@ namespace WAngler
             {
                 if (bCopy)
                 {
-                    sCopy = DG_EDIT.CurrentCell.Value.ToString();
+                    sCopy = Convert.ToString(DG_EDIT.CurrentCell.Value);
                     if (sCopy.Length > 0)
                     {
                         Clipboard.SetText(sCopy);
@@ -800,6 +799,7 @@ namespace WAngler
                     cCategoryAll = m_cCategoryData;
                     break;
                 case emCategoryMode.Average:
+                    cCategoryAll = m_cCategoryData;
                     break;
             }
 
@@ -931,9 +931,9 @@ namespace WAngler
                 if (!sFacExt.Equals(sCntExt))
                 {
                     m_arrCounterFile.Clear();
-                    // Passing an empty array never sets the rebuild flag in
-                    // fSendCounterFileToOtherControl, so the cleared list is forwarded as is and
-                    // category data is not reset from here.
+                    // Passing an empty array sets the rebuild flag in
+                    // fSendCounterFileToOtherControl, so the cleared list is forwarded and
+                    // category data is reset from here too.
                     fSendCounterFileToOtherControl(m_arrCounterFile.ToArray(), emTabMainIndex.Averaging);
                 }
             }
@@ -980,6 +980,10 @@ namespace WAngler
                     bSame = true;
                     break;
                 }
+            }
+            if ((arrCounterFile.Length == 0) || (arrCounterFile.Length != m_arrCounterFile.Count))
+            {
+                bSame = true;
             }
             if (bSame)
             {
