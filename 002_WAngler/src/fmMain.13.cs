@@ -201,6 +201,9 @@ namespace WAngler
             }
             else
             {
+                bool bMemoryOn = tmMemory.Enabled;
+                bool bAutoShowOn = tmAutoShow.Enabled;
+                bool bAutoOn = tmAuto.Enabled;
                 if (CLS_SETUP.AUTORUN_ON == true)
                 {
                     // The timer is stopped before the modal prompt so no autorun run starts while
@@ -239,6 +242,9 @@ namespace WAngler
 
                     if (stResult == System.Windows.Forms.DialogResult.Cancel)
                     {
+                        tmMemory.Enabled = bMemoryOn;
+                        tmAutoShow.Enabled = bAutoShowOn;
+                        tmAuto.Enabled = bAutoOn;
                         e.Cancel = true;
                         return;
                     }
