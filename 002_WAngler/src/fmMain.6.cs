@@ -460,7 +460,7 @@ namespace WAngler
                 wt.WriteLine(line);
                 line = "# Height=" + llH.ToString();
                 wt.WriteLine(line);
-                if (uclPict.getMaskData(ref mask, ref lcMaskErr))
+                if (!uclPict.getMaskData(ref mask, ref lcMaskErr))
                 {
                     return bRes;
                 }
@@ -500,6 +500,7 @@ namespace WAngler
                 Thread.Sleep(250);
                 Console.WriteLine("<MaskSave End> " + clsCommonUtil.getDate("yyyy/MM/dd", "HH:mm:ss fff"));
                 CLS_LOG.WriteOneLine("<<-- MaskSave End.", true);
+                bRes = true;
             }
             catch (Exception ex)
             {

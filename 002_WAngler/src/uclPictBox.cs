@@ -1691,7 +1691,7 @@ namespace WAngler
             try
             {
                 // The stored mask is cloned so the OR with the temporary mask does not change it.
-                // Any error is reported through retErr, and the return value stays false.
+                // Any error is reported through retErr and gives false; success gives true.
                 retBool = (bool[,])PBX_MAIN.CLS_SETUP.MASK_DATA.Clone();
 
                 for (int iy = 0; iy < (long)PBX_MAIN.HeightBase; iy++)
@@ -1704,6 +1704,7 @@ namespace WAngler
                         }
                     }
                 }
+                bRet = true;
             }
             catch (Exception ee)
             {
