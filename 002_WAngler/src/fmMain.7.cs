@@ -496,6 +496,7 @@ namespace WAngler
 									bChkRefCali = false;
 									sMsg = "Refine Center Err!";
 									Console.WriteLine(sMsg);
+									stFinalP = stInitP;
 									break;
 								}
 								// The refined centre is used for all later steps. The theory
@@ -551,7 +552,7 @@ namespace WAngler
 								Int32 iDataNum = cCali.GetEnableDataNum();
 								// Wavelength and distance are refined only for rings with more
 								// than 4 enabled points. Other rings keep their earlier entry and
-								// enable flag.
+								// are disabled.
 								if (iDataNum > 4)
 								{
 									for (Int32 w = 0; w < 1; w++)
@@ -627,6 +628,13 @@ namespace WAngler
 									arrTempParam.RemoveAt(j);
 									arrTempParam.Insert(j, stBuf);
 
+								}
+								else
+								{
+									stRefineCalibrantInfo stBufD = ARR_REFINE_CALI_D[j];
+									stBufD.bEnable = false;
+									ARR_REFINE_CALI_D.RemoveAt(j);
+									ARR_REFINE_CALI_D.Insert(j, stBufD);
 								}
 							}
 							//<-- 距離・波長調査
@@ -1008,7 +1016,8 @@ namespace WAngler
 
 			String sBuf = "";
 			Double dSerchLev = 100;
-			// A positive difference means the dispersion grew. Growth beyond 100 is logged.
+			// A positive difference means the dispersion grew. Growth beyond 100 is logged and
+			// rejected.
 			Double dSearch = dCurrent - dBefore;
 
 
@@ -1016,6 +1025,7 @@ namespace WAngler
 			{
 				sBuf = "Higher dispersion!";
 				Console.WriteLine(sBuf);
+				bRet = false;
 			}
 			else
 			{
