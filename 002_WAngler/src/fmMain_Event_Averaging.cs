@@ -680,9 +680,9 @@ namespace WAngler
                 }
             }
 
-            // One slot per divisor that survives. For example, "4,-2" gives count 4 minus 1
-            // exclusion, so 3 slots: 1/1, 1/3 and 1/4.
-            m_stArrAvePixPitch = new stComboInfo[Minus_Value - Plus_Value.Count];
+            // One slot per divisor up to the count, trimmed below to the divisors that survive.
+            // For example, "4,-2" keeps 3 slots: 1/1, 1/3 and 1/4.
+            m_stArrAvePixPitch = new stComboInfo[Math.Max(Minus_Value, 0)];
 
             int iPitchNum = 0;
             for (int i = 0; i < Minus_Value; i++)
@@ -714,6 +714,8 @@ namespace WAngler
                     iPitchNum += 1;
                 }
             }
+
+            Array.Resize(ref m_stArrAvePixPitch, iPitchNum);
         }
 
         /// <summary>
