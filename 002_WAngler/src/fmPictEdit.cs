@@ -166,6 +166,10 @@ namespace WAngler
         /// <param name="e"></param> 
         private void fmPictEdit_Resize(object sender, EventArgs e)
         {
+            if (pbxMain.Width <= 0 || pbxMain.Height <= 0)
+            {
+                return;
+            }
             if (m_cPictImage.m_MainGraphics != null)
             {
                 // Keeps the current pan and zoom transform so the new Graphics built for the
@@ -285,11 +289,14 @@ namespace WAngler
             clsGuiUtil.BeginUpdate(this);
 
             Bitmap bmp = null;
-            // If the bitmap cannot be built this returns early, which leaves the controls locked
-            // and the "Drawing..." panel showing.
+            // If the bitmap cannot be built this unlocks the controls, hides the "Drawing..."
+            // panel and returns early.
             if (!CLS_DATAINTENSITY.makeBitmap(m_cPictImage.MainWidth, m_cPictImage.MainHeight,
                                               m_cPictImage.BackWidth, m_cPictImage.BackHeight, ref bmp))
             {
+                clsGuiUtil.EndUpdate(this);
+                fLockCtrlEnable(true);
+                pnlAction_Show(false);
                 return;
             }
 
@@ -1241,6 +1248,17 @@ namespace WAngler
         {
             // All intensity labels are children of pbxMain, so clearing its Controls removes the
             // previous set before a new one is built.
+            if (my_lblIntensitys != null)
+            {
+                foreach (Label lbl in my_lblIntensitys)
+                {
+                    if (lbl == null) continue;
+                    Font fnt = lbl.Font;
+                    lbl.Dispose();
+                    fnt.Dispose();
+                }
+                my_lblIntensitys = null;
+            }
             pbxMain.Controls.Clear();
 
             if (arrIntensity.Length > 0)
