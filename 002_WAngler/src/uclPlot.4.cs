@@ -718,12 +718,13 @@ namespace WAngler
             dgvPlotFile.Enabled = false;
             if(clsCommonUtil.showMsg(strMsg, clsCommonUtil.emMsgButtonType.YESNO) == DialogResult.Yes)
             {
-                deleteMainPlotDataType(idx, cPlot.Params[idx].PlotType);
-                // The type is read from cPlot after the main delete, so this relies on Params[idx]
-                // still existing at that point.
-                if (checkExcerptValueType(cPlot.Params[idx].PlotType) == true)
+                var plotType = cPlot.Params[idx].PlotType;
+                deleteMainPlotDataType(idx, plotType);
+                // The type is read from cPlot before the main delete, so the excerpt delete uses
+                // the type of the removed entry.
+                if (checkExcerptValueType(plotType) == true)
                 {
-                    deleteExcerptPlotDataType(idx, cPlot.Params[idx].PlotType);
+                    deleteExcerptPlotDataType(idx, plotType);
                 }
 
                 drawPlotFileList(tabPlot.SelectedIndex, false);
