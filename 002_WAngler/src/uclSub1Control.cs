@@ -847,6 +847,7 @@ namespace WAngler
 				sSmp.Id = i;
 
 				sSmp.File = this.dgvSample[(int)emSmplListArray.File, i].Value.ToString();
+				sSmp.Unit = clsDatUtil.getUnitToDatFile(sSmp.File);
 				double dConc = 0;
 				double dMulti = 0;
 				double.TryParse(this.dgvSample[(int)emSmplListArray.Conc, i].Value.ToString(), out dConc);
@@ -2827,14 +2828,16 @@ namespace WAngler
 			else
 			{
 				// Without a modifier, digits from either keyboard row get through. For the decimal
-				// point and minus sign, only the numpad Decimal and Subtract keys pass; the
-				// main-keyboard period and minus are blocked here.
+				// point and minus sign, both the numpad keys and the main-keyboard period and
+				// minus keys pass.
 				if ((e.KeyCode < Keys.D0 || e.KeyCode > Keys.D9)
 					&& (e.KeyCode < Keys.NumPad0 || e.KeyCode > Keys.NumPad9))
 				{
 					if (e.KeyCode != Keys.Back
 						&& e.KeyCode != Keys.Decimal 
 						&& e.KeyCode != Keys.Subtract
+						&& e.KeyCode != Keys.OemPeriod
+						&& e.KeyCode != Keys.OemMinus
 						&& e.KeyCode != Keys.Delete
 						&& e.KeyCode != Keys.Left
 						&& e.KeyCode != Keys.Right

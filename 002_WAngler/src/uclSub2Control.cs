@@ -3777,6 +3777,8 @@ namespace WAngler
                 if (e.KeyCode != Keys.Back &&
                         e.KeyCode != Keys.Decimal &&
                         e.KeyCode != Keys.Subtract &&
+                        e.KeyCode != Keys.OemPeriod &&
+                        e.KeyCode != Keys.OemMinus &&
                         e.KeyCode != Keys.Delete &&
                         e.KeyCode != Keys.Left &&
                         e.KeyCode != Keys.Right &&
