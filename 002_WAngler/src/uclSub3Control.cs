@@ -1372,16 +1372,16 @@ namespace WAngler
         private bool getCounterFileInfoToArray(ref string retNo, ref string retFile)
         {
             bool bRtn = false;
-            // Fills in whichever of number and file is missing. The number-to-file path uses iNo
-            // without subtracting 1, while the file-to-number path gives a one-based "01" form.
+            // Fills in whichever of number and file is missing. The number-to-file path treats iNo
+            // as one-based, and the file-to-number path gives a one-based "01" form.
             if ((retFile.Length == 0) && (retNo.Length > 0))
             {
                 int iNo = -1;
                 if (int.TryParse(retNo, out iNo))
                 {
-                    if ((iNo >= 0) && (iNo < this.CounterFiles.Count))
+                    if ((iNo > 0) && (iNo <= this.CounterFiles.Count))
                     {
-                        retFile = this.CounterFiles[iNo];
+                        retFile = this.CounterFiles[iNo - 1];
                     }
                 }
             }
@@ -3264,7 +3264,7 @@ namespace WAngler
             {
                 // Pasting fills Conc or Multi downwards from the current row, one clipboard line
                 // per row, and stops at the last row.
-                if (this.dgvSample.CurrentCell.ColumnIndex == (int)emSampleColumn.Conc || this.dgvSample.CurrentCell.ColumnIndex == (int)emSampleColumn.Multi)
+                if (this.dgvSample.CurrentCell != null && (this.dgvSample.CurrentCell.ColumnIndex == (int)emSampleColumn.Conc || this.dgvSample.CurrentCell.ColumnIndex == (int)emSampleColumn.Multi))
                 {
                     int iCol = this.dgvSample.CurrentCell.ColumnIndex;
                     if (this.dgvSample.Rows.Count > 0)
@@ -3385,9 +3385,8 @@ namespace WAngler
                         dData0 = dD.ToString(clsCommonUtil.getFormatToString(3));
                         iColD = (int)DataGridViewContentAlignment.MiddleRight;
                     }
-                    // iIndex must be a valid index into m_arrCategorySample, which assumes that
-                    // list is in step with the sample rows.
-                    double dValue = this.CategoryData.getTransmittance(this.m_arrCategorySample[iIndex], iIndexPc0, iIndexPc1);
+                    // Transmittance uses the category data found for this sample's file name.
+                    double dValue = this.CategoryData.getTransmittance(cCat, iIndexPc0, iIndexPc1);
                     if (dValue >= 0)
                     {
                         dData1 = dValue.ToString(clsCommonUtil.getFormatToString(5));
