@@ -363,6 +363,7 @@ namespace clsImgAggrPrj
 
             while (bLoop)
             {
+                arrSub.Clear();
                 for (int i = 0; i < cCircles.Length; i++)
                 {
                     double[] subSquare = new double[9] { -1, -1, -1, -1, -1, -1, -1, -1, -1 };
@@ -419,7 +420,11 @@ namespace clsImgAggrPrj
                             arrSub.Clear();
                             for (int i = 0; i < cCircles.Length; i++)
                             {
-                                double[] subSquare = cCircles[i].GetSubtractFrontBackTilts(iIndex, cFrontBackTilts);
+                                double[] subSquare = new double[9] { -1, -1, -1, -1, -1, -1, -1, -1, -1 };
+                                if (bValue[i] == true)
+                                {
+                                    subSquare = cCircles[i].GetSubtractFrontBackTilts(iIndex, cFrontBackTilts);
+                                }
                                 arrSub.Add(subSquare);
                             }
 
