@@ -102,9 +102,9 @@ namespace WAngler
 				// a circle uses the same factor, so a change here must be made everywhere.
 				cCali.Distance = stCondition.dDistance * Math.Pow(10, 7);
 				cCali.Wavelength = stCondition.dWaveLength;
-				cCali.SetTilts(stCondition.dHorizontal, stCondition.dVertical);
 				cCali.SetTwoTheta();
 				cCali.SetDefRadius();
+				cCali.SetTilts(stCondition.dHorizontal, stCondition.dVertical);
 				for (Int32 j = 0; j < cCali.Count; j++)
 				{
 					stCalibrationPoint stSur = cCali.GetSurveyPoint(j);
@@ -177,9 +177,9 @@ namespace WAngler
 					cCali.Center = new PointF((Single)stCondition.pfCenter.X, (Single)stCondition.pfCenter.Y);
 					cCali.Distance = stCondition.dDistance * Math.Pow(10, 7);
 					cCali.Wavelength = stCondition.dWaveLength;
-					cCali.SetTilts(stCondition.dHorizontal, stCondition.dVertical);
 					cCali.SetTwoTheta();
 					cCali.SetDefRadius();
+					cCali.SetTilts(stCondition.dHorizontal, stCondition.dVertical);
 					Int32 iDataNum = cCali.GetEnableDataNum();
 					// This picks the ring with the most enabled points. Because the test is
 					// strict, a tie keeps the earlier ring.
@@ -369,9 +369,9 @@ namespace WAngler
 						cCali.Center = new PointF((Single)stInitP.pfCenter.X, (Single)stInitP.pfCenter.Y);
 						cCali.Distance = stInitP.dDistance * Math.Pow(10, 7);
 						cCali.Wavelength = stInitP.dWaveLength;
-						cCali.SetTilts(stInitP.dHorizontal, stInitP.dVertical);
 						cCali.SetTwoTheta();
 						cCali.SetDefRadius();
+						cCali.SetTilts(stInitP.dHorizontal, stInitP.dVertical);
 						arrCaliLog.Clear();
 						arrCaliLog = cCali.DebugLogDifferencePosition(sDebugTitle);
 						if (CLS_DEBUG == null)
@@ -544,9 +544,9 @@ namespace WAngler
 								cCali.Center = new PointF((Single)stInitP.pfCenter.X, (Single)stInitP.pfCenter.Y);
 								cCali.Distance = stInitP.dDistance * Math.Pow(10, 7);
 								cCali.Wavelength = stInitP.dWaveLength;
-								cCali.SetTilts(stInitP.dHorizontal, stInitP.dVertical);
 								cCali.SetTwoTheta();
 								cCali.SetDefRadius();
+								cCali.SetTilts(stInitP.dHorizontal, stInitP.dVertical);
 
 								bChkRefCali = true;
 								Int32 iDataNum = cCali.GetEnableDataNum();
@@ -792,9 +792,9 @@ namespace WAngler
 								cCali.Center = new PointF((Single)stFinalP.pfCenter.X, (Single)stFinalP.pfCenter.Y);
 								cCali.Distance = stFinalP.dDistance * Math.Pow(10, 7);
 								cCali.Wavelength = stFinalP.dWaveLength;
-								cCali.SetTilts(stFinalP.dHorizontal, stFinalP.dVertical);
 								cCali.SetTwoTheta();
 								cCali.SetDefRadius();
+								cCali.SetTilts(stFinalP.dHorizontal, stFinalP.dVertical);
 								Double cDispersion = cCali.GetCircleCenterDispersion();
 								var stRefCaliD = ARR_REFINE_CALI_D[j];
 								if (cDispersion < 0)

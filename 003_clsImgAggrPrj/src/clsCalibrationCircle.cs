@@ -243,14 +243,14 @@ namespace clsImgAggrPrj
         }
 
         /// <summary>
-        /// Expected ring radius: Distance * tan(TwoTheta) * PxDist. It depends on TwoTheta, so
+        /// Expected ring radius in Distance units: Distance * tan(TwoTheta). It depends on TwoTheta, so
         /// SetTwoTheta must run first for the current values.
         /// </summary>
         public void SetDefRadius()
         {
             double dRTan = this.Distance * Math.Tan(this.m_dTwoTheta);
 
-            this.DefRadius = dRTan * PxDist;
+            this.DefRadius = dRTan;
         }
 
         public stCalibrationPoint GetSurveyPoint(int index)
@@ -833,8 +833,8 @@ namespace clsImgAggrPrj
 
             double dAveTheta = 0.0;
             double dAveL = 0.0;
-            // This is the distance in pixels captured on entry. It is what the wavelength branch
-            // reports as retParam.dDistance.
+            // This is the distance in pixels captured on entry. The wavelength branch reports the
+            // current Distance in mm as retParam.dDistance.
             double dDistance = this.Distance / this.PxDist;
             double dRTilts = double.NaN;
             double dDist = double.NaN;
@@ -929,7 +929,7 @@ namespace clsImgAggrPrj
                         {
                             retParam.dWaveLength = RefineWavelength(this.Wavelength, this.Distance,
                                 dRadius);
-                            retParam.dDistance = dDistance;
+                            retParam.dDistance = this.Distance / Math.Pow(10, 7);
                         }
                         else if (refineFlg.bDistance)
                         {
@@ -1043,8 +1043,8 @@ namespace clsImgAggrPrj
 
         /// <summary>
         /// Loads a parameter set and rebuilds the ring. dDistance arrives in mm and is stored times
-        /// 10^7. Example: 100 mm becomes 1e9. SetTilts runs before SetTwoTheta and SetDefRadius, so
-        /// the theory ring uses the previous 2 theta and DefRadius.
+        /// 10^7. Example: 100 mm becomes 1e9. SetTwoTheta and SetDefRadius run before SetTilts, so
+        /// the theory ring uses the new 2 theta and DefRadius.
         /// </summary>
         public void CreateTheoryCircle(stCalibrationParam stCondition)
         {
@@ -1052,9 +1052,9 @@ namespace clsImgAggrPrj
             this.Distance = stCondition.dDistance * Math.Pow(10, 7);
             this.Wavelength = stCondition.dWaveLength;
 
-            this.SetTilts(stCondition.dHorizontal, stCondition.dVertical);
             this.SetTwoTheta();
             this.SetDefRadius();
+            this.SetTilts(stCondition.dHorizontal, stCondition.dVertical);
         }
 
         /// <summary>
@@ -1171,6 +1171,11 @@ namespace clsImgAggrPrj
             // The loop stops after five such rounds.
             while (bWhile)
             {
+                for (int k = 1; k < dSub.Length; k++)
+                {
+                    dHTilts[k] = dEditHTilt;
+                    dVTilts[k] = dEditVTilt;
+                }
                 dHTilts[3] = dHTilts[3] + dStep;
                 dHTilts[4] = dHTilts[4] + dStep;
                 dHTilts[5] = dHTilts[5] + dStep;
@@ -1366,6 +1371,11 @@ namespace clsImgAggrPrj
 
                 while (bWhile)
                 {
+                    for (int k = 1; k < dSub.Length; k++)
+                    {
+                        dHTilts[k] = dEditHTilt;
+                        dVTilts[k] = dEditVTilt;
+                    }
                     dHTilts[3] = dHTilts[3] + dStep;
                     dHTilts[4] = dHTilts[4] + dStep;
                     dHTilts[5] = dHTilts[5] + dStep;
