@@ -933,7 +933,7 @@ namespace WAngler{
                 string[] arrExtension = null;
                 // The extension list is kept in m_sDetcImgExtension. fLoadCmbDetector later
                 // searches it, so the order must match the combo items.
-                m_sDetcImgExtension = CLS_SETUP.CLS_CONF_PRC.getImgExtension(sExtension);
+                m_sDetcImgExtension = CLS_SETUP.CLS_CONF_PRC.getImgExtension(sExtension) ?? new string[0];
                
                 arrExtension = new string[m_sDetcImgExtension.Length];
                 Array.Copy(m_sDetcImgExtension, arrExtension, m_sDetcImgExtension.Length);

@@ -303,7 +303,7 @@ namespace clsImgAggrPrj
             if (null != temp)
             {
                 string sTemp = temp.ImgExtension;
-                ret = new List<string>(getImgExtension(sTemp));
+                ret = new List<string>(getImgExtension(sTemp) ?? new string[0]);
             }
 
             return ret.ToArray();
@@ -319,7 +319,7 @@ namespace clsImgAggrPrj
             string[] temp = null;
 
             // An empty string gives null, not an empty array. The caller getImageExtension then
-            // builds its List from null.
+            // treats null as no extensions.
             if (extensions.Length > 0)
             {
                 // Comma-separated list with spaces trimmed, for example "tif, img" gives {"tif",
