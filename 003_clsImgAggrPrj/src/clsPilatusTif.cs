@@ -628,11 +628,9 @@ namespace clsImgAggrPrj {
 
 
                 //IFDポインタの位置を特定
-                byData = new byte[] { byArr[4], byArr[5] };
-                // Only the low two bytes of the 4-byte IFD pointer are read, as a signed short, so
-                // an IFD beyond offset 32767 gives a wrong or negative position and the index
-                // throws.
-                iImgFileDirOffset = BitConverter.ToInt16(byData, 0);
+                byData = new byte[] { byArr[4], byArr[5], byArr[6], byArr[7] };
+                // The full 4-byte IFD pointer is read as an unsigned value.
+                iImgFileDirOffset = BitConverter.ToUInt32(byData, 0);
 
                 //IFDタグ数を取得
                 byData = new byte[] { byArr[iImgFileDirOffset], byArr[iImgFileDirOffset + 1] };
