@@ -746,8 +746,9 @@ namespace clsImgAggrPrj
                 dSum = dSum + dTerm;                            // 合計
             }
 
-            // The mean is computed but not written into refValue.
+            // The mean is written into the coordinate element of refValue.
             dResult = dSum / arrWidth.Count;
+            refValue[0] = dResult;
         }
 
         /// <summary>
