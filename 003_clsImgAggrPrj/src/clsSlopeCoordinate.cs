@@ -36,9 +36,9 @@ namespace clsImgAggrPrj
         public PointF Center
         {
             get { return m_pfCenter; }
-            // A new PointF is stored here, but dP is not refreshed, so the geometry keeps the
-            // center given to the constructor.
-            set { m_pfCenter = new PointF( value.X, value.Y); }
+            // A new PointF is stored here, and dP is refreshed so the geometry follows the
+            // new center.
+            set { m_pfCenter = new PointF( value.X, value.Y); m_stDetec.dP[0] = value.X; m_stDetec.dP[1] = value.Y; }
         }
 
         /// <summary>
@@ -110,8 +110,8 @@ namespace clsImgAggrPrj
             m_dPxWidth = dPxWidth;
             m_dPxHeight = dPxHeight;
             PxPitch = dPxPitch;
-            Horizontal = dHorizontal;
-            Vertical = dVertical;
+            Horizontal = double.IsNaN(dHorizontal) ? 0.0d : dHorizontal;
+            Vertical = double.IsNaN(dVertical) ? 0.0d : dVertical;
 
             // dR must exist before SetDetecTilts writes into it, and dP must exist before
             // ConvPixel2XYZ reads it.
@@ -269,14 +269,15 @@ namespace clsImgAggrPrj
         }
 
         /// <summary>
-        /// This uses the tilt matrix left by the last SetDetecTilts call, and dP comes from the
-        /// constructor, not from the current Center. dAngle is not used.
+        /// This uses the tilt matrix for the current Horizontal and Vertical properties, and dP
+        /// follows the current Center. dAngle is not used.
         /// </summary>
         public double GetDistanceToPoint(double dAngle, PointF pfPos)
         {
             double retDist = 0.0d;
 
             double dCenterPixDist = clsSettingUtil.getDistance2Point(Center, pfPos);                    //Pix
+            SetDetecTilts(RadHorizontal, RadVertical);
             double dTheta = GetThetaWithTilts(pfPos.X, pfPos.Y);
 
             double dThita = 2.0d * dTheta;
@@ -297,7 +298,7 @@ namespace clsImgAggrPrj
             SetDetecTilts(dRadHorizontal, dRadVertical);
             double dCos = Math.Cos(dRadAngle);
             double dSin = Math.Sin(dRadAngle);
-            double dGamma = GetGammaWithTilts(dCos, dSin);
+            double dGamma = GetGammaWithTilts(dCos, dSin, dRadHorizontal, dRadVertical);
             double dThita = Math.PI - dTwoTheta - dGamma;
 
             // dModRadius is converted back to an untilted equivalent through the same triangle; a
