@@ -99,6 +99,21 @@ namespace Tests
             Assert.Equal(70000, cTif.getImgData(0, 1));
             Assert.Equal(70000, cTif.DataMax);
             Assert.Equal(3, cTif.DataMin);
+
+            // the image directory after 100 x 100 pixels, beyond offset 32767
+            using (BinaryWriter bw = new BinaryWriter(File.Create(sFile)))
+            {
+                bw.Write(new byte[] { 0x49, 0x49, 42, 0 });
+                bw.Write(8 + 100 * 100 * 4);
+                for (int i = 0; i < 100 * 100; i++) bw.Write(i);
+                bw.Write((short)3);
+                foreach (int[] t in new[] { new[] { 256, 100 }, new[] { 257, 100 }, new[] { 273, 8 } })
+                { bw.Write((short)t[0]); bw.Write((short)4); bw.Write(1); bw.Write(t[1]); }
+                bw.Write(0);
+            }
+            Assert.True(cTif.setImageFile(sFile), cTif.ErrMsg);
+            Assert.Equal(100UL, cTif.Width);
+            Assert.Equal(9999, cTif.getImgData(99, 99));
         }
 
         [Fact]

@@ -135,6 +135,18 @@ namespace Tests
         }
 
         [Fact]
+        public void OpenDatFiles_AbsSubtractFileWithIndentedRows_Loads()
+        {
+            string f = Path.Combine(m_sDir, "abs.dat");
+            File.WriteAllText(f, " 12-Sep-2017, 14:26:21\n# Type: AbsSubtract\n\n   0.00988     0.00152     0.00014\n   0.01060    0.00151    0.00013\n");
+            OnForm(new string[0], fm =>
+            {
+                Drop(fm, new[] { f });
+                Assert.Equal(new[] { 0.00152, 0.00151 }, Get<List<clsPlotData>>(fm, "m_arrPlotData").Single().arrData.Select(d => d.Col2));
+            });
+        }
+
+        [Fact]
         public void OpenDatFiles_SkipsFilesInAnotherUnit()
         {
             var files = new[] { Dat("a1.dat", 1), Dat("a2.dat", 2, 0, "2Theta [degree]"), Dat("a3.dat", 3) };
@@ -252,6 +264,11 @@ namespace Tests
                 Assert.True((bool)Call(fm, "fSaveOutputData", a), (string)a[3]);
                 a = new object[] { d3, Call(fm, "fGetOutput3dHeaderLine", pt, "2024/01/01"), Get<List<clsPlotData>>(fm, "m_arrPlotData").ToArray(), "" };
                 Assert.True((bool)Call(fm, "fSaveOutput3dData", a), (string)a[3]);
+                // a capture that cannot be saved leaves the chart as it was
+                var sz = Chart(fm, "chtMain").Size;
+                a = new object[] { Path.Combine(m_sDir, "none", "plot.png"), new System.Drawing.Point(300, 200), 9, "" };
+                Assert.False((bool)Call(fm, "fCapturePlot", a));
+                Assert.Equal(sz, Chart(fm, "chtMain").Size);
                 a = new object[] { img, new System.Drawing.Point(300, 200), 9, "" };
                 Assert.True((bool)Call(fm, "fCapturePlot", a), (string)a[3]);
             });

@@ -136,6 +136,22 @@ namespace Tests
             WAnglerHost.Run(typeof(WAnglerCalAveTests), nameof(AveragingBody));
         }
 
+        [Fact]
+        public void Averaging_PitchSettingExcludingTwice_OffersTheOtherDivisors()
+        {
+            WAnglerHost.Run(typeof(WAnglerCalAveTests), nameof(PitchBody));
+        }
+
+        public static void PitchBody()
+        {
+            using (WAngler.fmMain f = Open())
+            {
+                C<WAngler.clsSetup>(f, "CLS_SETUP").CLS_CONF_PRC.SYSTEM_INFO.PixPitch = "4,-2,-2";
+                Call(f, "fInitAveraging");
+                Assert.Equal(new[] { "1 / 1", "1 / 3", "1 / 4" }, C<ComboBox>(f, "cmbAveMulti").Items.Cast<string>());
+            }
+        }
+
         public static void AveragingBody()
         {
             string sDir = NewDir();

@@ -159,6 +159,68 @@ namespace Tests
         }
 
         [Fact]
+        public void Subtraction2And3_DifferentPointCountOrNoSample_AreRejected()
+        {
+            string sBg = writeDat("bg.dat", "0.01\t1\t0\n0.02\t1\t0\n");
+            string sShort = writeDat("smp.dat", "0.01\t5\t0\n");
+            clsSubtract2Func cSub2 = new clsSubtract2Func(emAbsBaseType.None, emOutputType.Q_A_1, 1, false, 0, 1);
+            Assert.True(cSub2.setBackgroundInfo(sBg, 1));
+            Assert.False(cSub2.subtractSample(sShort, 1, 1, 1));
+            Assert.Equal("The number of data is different.", cSub2.ErrMsg);
+            Assert.False(cSub2.subtractSample(m_sDir + "none.dat", 1, 1, 1));
+            clsSubtract3Func cSub3 = new clsSubtract3Func(emAbsBaseType.None, emOutputType.Q_A_1, 1);
+            Assert.True(cSub3.setBackgroundInfo(sBg, 1));
+            Assert.False(cSub3.subtractSample(sShort, 1, 1, 1));
+            Assert.Equal("The number of data is different.", cSub3.ErrMsg);
+            Assert.False(cSub3.subtractSample(m_sDir + "none.dat", 1, 1, 1));
+        }
+
+        [Fact]
+        public void AxisFile_IndentedRows_LoadWithDateAndBackgroundMultiplier()
+        {
+            File.WriteAllText(m_sDir + "abs.dat", " 12-Sep-2017 10:00:00\nConc = 10.0    Mult = 1.000000\n Conc = 10.0    Mult = 2.000000\n"
+                + "   1.327420E-002  7.532406E+000  1.404083E+001\n   0.01500     7.00000     1.30000\n------ s.dat\n");
+            clsPlotParam cParam = new clsPlotParam();
+            string sErr = "";
+            Assert.True(clsDatUtil.loadSubtractDataToAxis(m_sDir + "abs.dat", ref cParam, ref sErr), sErr);
+            Assert.Equal(new[] { 7.532406, 7.0 }, cParam.Datas.Select(d => d.Col2));
+            Assert.Equal(2.0, cParam.BackgroundMulti);
+            Assert.StartsWith("12-Sep-2017", cParam.Date);
+        }
+
+        [Fact]
+        public void CounterFile_LineShorterThanImageColumn_IsSkipped()
+        {
+            File.WriteAllText(m_sDir + "cnt.csv", "100,a.tif\n5\n200,b.tif\n");
+            clsFacility cFac = new clsFacility { Id = "01", Name = "F", Split = 1, ImgCol = 2, CounterFile = new List<clsCounterFile> { new clsCounterFile { Id = "0101", Name = "I0", Col = 1 } } };
+            clsCounterFileInfo cInfo = new clsCounterFileInfo { FileName = m_sDir + "cnt.csv" };
+            Assert.True(cInfo.loadFile(cFac), cInfo.ErrMsg);
+            Assert.Equal(new[] { "a.tif", "b.tif" }, cInfo.Items.Select(c => c.ImgName));
+        }
+
+        [Fact]
+        public void AveragingOutput_ImageNameWithDots_KeepsWholeName()
+        {
+            clsOutputAveraging cOut = new clsOutputAveraging(emOutputDataType.ImgAverage, "WAngler", "1.0.0", false);
+            cOut.setOutputFile(m_sDir, "s.001.dat");
+            Assert.Equal(m_sDir + "s.001.dat", cOut.OutputFileName);
+        }
+
+        [Fact]
+        public void StartLogCleanup_OddNamesDoNotStopIt()
+        {
+            string sLog = m_sDir + "log" + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(sLog);
+            foreach (string s in new[] { "a.log", "b_debris.log", "wag_sys_.log", "wag_sys_20000101.log" }) File.WriteAllText(sLog + s, "");
+            clsLog cLog = new clsLog();
+            Assert.True(cLog.setPath(sLog, 0), cLog.ErrMsg);
+            Assert.True(cLog.deleteDebrisLog(), cLog.ErrMsg);
+            Assert.False(File.Exists(sLog + "b_debris.log"));
+            Assert.True(cLog.deleteLogFile(7), cLog.ErrMsg);
+            Assert.False(File.Exists(sLog + "wag_sys_20000101.log"));
+        }
+
+        [Fact]
         public void DatAverage_MeanPerQ_OverTheFilesHavingThatQ()
         {
             string[] arrDat = {

@@ -192,6 +192,8 @@ namespace Tests
                 call(u, "entryDatFileSampleList", new object[] { new[] { d + "smp.dat" } });
                 DataGridView g = (DataGridView)get(u, "dgvCategory");
                 for (int i = 0; i < 4; i++) { g[3, i].Value = "01"; }
+                // counter number 01 is the first counter file
+                Assert.Equal(d + "cnt.csv", ((clsCategoryDataAll)get(u, "CategoryData")).AirData.CounterFile);
                 ((ComboBox)get(u, "cmbSampleCounter")).SelectedIndex = 0;
                 DataGridView gSmp = (DataGridView)get(u, "dgvSample");
                 gSmp[4, 0].Value = 2.0;
