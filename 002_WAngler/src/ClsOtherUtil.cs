@@ -511,12 +511,6 @@ namespace WAngler
                     sDate = fileList[i].Substring(FILE_SPECIFIC_STR.Length, 8);
 
                     // ファイル名の年月日に変換
-                    int year = 0;           // 初期化
-                    int month = 0;          // 初期化
-                    int day = 0;            // 初期化
-                    int.TryParse(sDate.Substring(0, 4), out year);
-                    int.TryParse(sDate.Substring(4, 2), out month);
-                    int.TryParse(sDate.Substring(6, 2), out day);
                     // A name whose date part is not a valid yyyyMMdd date is skipped.
                     DateTime dtDate;
                     if (!DateTime.TryParseExact(sDate, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out dtDate)) { continue; }
