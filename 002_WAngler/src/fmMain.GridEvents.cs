@@ -969,7 +969,7 @@ namespace WAngler
         }
         public void fSendCounterFileToOtherControl(string[] arrCounterFile, emTabMainIndex emIndex)
         {
-            bool bSame = false;
+            bool bChanged = false;
             for (int p = 0; p < arrCounterFile.Length; p++)
             {
                 int iIdx = -1;
@@ -977,15 +977,15 @@ namespace WAngler
 
                 if (iIdx < 0)
                 {
-                    bSame = true;
+                    bChanged = true;
                     break;
                 }
             }
             if ((arrCounterFile.Length == 0) || (arrCounterFile.Length != m_arrCounterFile.Count))
             {
-                bSame = true;
+                bChanged = true;
             }
-            if (bSame)
+            if (bChanged)
             {
                 // The incoming array replaces the list wholesale, so files that were in the old
                 // list but not in the new one are dropped here.
