@@ -111,8 +111,6 @@ namespace PointPickViewer
             retCol2 = 0.0f;
             retTransmittance = 0.0;
 
-            int iChtCount = 0;
-
             // idx is the array index, which is also the chart position minus one, whether or not
             // other entries are plotted.
             for (int i=0; i < m_cPointData.arrData.Length; i++)
@@ -127,7 +125,6 @@ namespace PointPickViewer
                         retTransmittance = m_cPointData.arrData[i].Transmittance;
                         break;
                     }
-                    iChtCount++;
                 }
             }
         }
