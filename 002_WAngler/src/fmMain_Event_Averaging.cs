@@ -657,43 +657,43 @@ namespace WAngler
         private void fInitAveCmbMulti(string sPitch) {
             string[] arrSPitch = sPitch.Split(',');
 
-            List<int> Plus_Value = new List<int>();
-            Plus_Value.Clear();
-            int Minus_Value = -1;
+            List<int> lstExclude = new List<int>();
+            lstExclude.Clear();
+            int iPitchCount = -1;
 
             for (int i = 0; i < arrSPitch.Length; i++)
             {
                 int iPitch = -1;
                 if (int.TryParse(arrSPitch[i], out iPitch))
                 {
-                    // Despite the names, Plus_Value collects the negative (excluded) entries and
-                    // Minus_Value holds the count.
+                    // lstExclude collects the negative (excluded) entries and iPitchCount holds the
+                    // count.
                     if (iPitch < 0)
                     {
-                        Plus_Value.Add(iPitch);
+                        lstExclude.Add(iPitch);
                         continue;
                     }
                     else
                     {
-                        Minus_Value = iPitch;
+                        iPitchCount = iPitch;
                     }
                 }
             }
 
             // One slot per divisor up to the count, trimmed below to the divisors that survive.
             // For example, "4,-2" keeps 3 slots: 1/1, 1/3 and 1/4.
-            m_stArrAvePixPitch = new stComboInfo[Math.Max(Minus_Value, 0)];
+            m_stArrAvePixPitch = new stComboInfo[Math.Max(iPitchCount, 0)];
 
             int iPitchNum = 0;
-            for (int i = 0; i < Minus_Value; i++)
+            for (int i = 0; i < iPitchCount; i++)
             {
                 // iJudgeFlag counts the exclusions that didn't match i + 1. It reaches
-                // Plus_Value.Count only when no exclusion matched, so only then is the divisor
+                // lstExclude.Count only when no exclusion matched, so only then is the divisor
                 // kept.
                 int iJudgeFlag = 0;
-                for (int j = 0; j < Plus_Value.Count; j++)
+                for (int j = 0; j < lstExclude.Count; j++)
                 {
-                    int iPitch = (int)(Math.Abs(Plus_Value[j]));
+                    int iPitch = Math.Abs(lstExclude[j]);
                     if (i + 1 == iPitch)
                     {
                         break;
@@ -704,7 +704,7 @@ namespace WAngler
                     }
                 }
 
-                if (iJudgeFlag >= Plus_Value.Count)
+                if (iJudgeFlag >= lstExclude.Count)
                 {
                     m_stArrAvePixPitch[iPitchNum] = new stComboInfo();
                     // The label and value stay paired, e.g. i = 2 gives "1 / 3" and 0.3333.
