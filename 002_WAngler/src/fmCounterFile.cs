@@ -422,9 +422,6 @@ namespace WAngler
                 {
                     sMsg = "Invalid file has been selected.\r\n\r\n" + sMsg;
                     clsCommonUtil.showMsg(sMsg);
-                    m_arrCounterFile = new List<string>(fSortCounterFile(m_arrCounterFile.ToArray()));
-                    dgvCounterFile_AllSet();
-                    return;
                 }
 
                 // Dropped files are appended unsorted above, so the list is sorted here before the
