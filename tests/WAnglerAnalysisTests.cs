@@ -213,6 +213,11 @@ namespace Tests
                 Assert.Equal(Math.Log10(50 * Math.Exp(-0.002 * 0.002 * 300)), get<Chart>(p, "chtMain").Series[0].Points[0].YValues[0], 9);
                 call(p, "resetToolStripMenuItem_Click", null, EventArgs.Empty);
                 Assert.Equal(Math.Log10(100 * Math.Exp(-0.002 * 0.002 * 300)), get<Chart>(p, "chtMain").Series[0].Points[0].YValues[0], 9);
+                // conc. 0 keeps the entry's factor
+                dg[7, 0].Value = "0";
+                call(p, "dgPltFileList_CellEndEdit", dg, new DataGridViewCellEventArgs(7, 0));
+                call(p, "cNormToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal(Math.Log10(100 * Math.Exp(-0.002 * 0.002 * 300)), get<Chart>(p, "chtMain").Series[0].Points[0].YValues[0], 9);
             });
         }
 

@@ -378,9 +378,10 @@ namespace WAngler
             for (int iLoop = 0; iLoop < m_arrAnalysisList.Count; iLoop++)
             {
                 double dFactor = 0;
-                // A zero dConc gives an infinite factor, because floating-point division does not
-                // throw. The factor is then shown and applied as it is.
                 dFactor = 1 / m_arrAnalysisList[iLoop].cShowData.dConc;
+                // A zero dConc gives an infinite factor; that entry keeps its old factor, as
+                // entries with an unusable value do in the scale fits.
+                if (!clsCommonUtil.checkDoubleValueEnable(dFactor)) continue;
                 m_arrAnalysisList[iLoop].cShowData.dFactor = dFactor;
                 // Column 5 of the grid shows the factor and must be kept in step with
                 // cShowData.dFactor. Every method that sets a factor writes both.
