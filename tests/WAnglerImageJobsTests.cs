@@ -230,6 +230,12 @@ namespace Tests
                 f.fDrawRefineRing(true);
                 Assert.True(fOrange() > 0);
             }
+            // a Bitmap wrapped for pixel access stays the caller's after the wrapper is collected
+            System.Drawing.Bitmap bmpOwn = new System.Drawing.Bitmap(2, 2);
+            new Action(() => new WAngler.BitmapPlus(bmpOwn))();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Assert.Equal(2, bmpOwn.Width);
         }
     }
 }

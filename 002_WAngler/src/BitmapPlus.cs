@@ -19,11 +19,10 @@ namespace WAngler
         /// </summary>
         ~BitmapPlus()
         {
-            // The finalizer disposes the wrapped Bitmap, which is the caller's own object and not
-            // a copy. It does not unlock the bits.
+            // The wrapped Bitmap is the caller's own object, so the finalizer only drops it; the
+            // caller disposes it. It does not unlock the bits.
             if (_bmp != null)
             {
-                _bmp.Dispose();
                 _bmp = null;
             }
 
