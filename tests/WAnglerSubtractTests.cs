@@ -168,6 +168,12 @@ namespace Tests
                 Assert.Contains("# T_sample: 0.12500", File.ReadAllText(d + "smp_sub.dat"));
             }
             Directory.Delete(d, true);
+            // a row with counts per file but no overall average shows the mean of the file ratios
+            clsCategoryDataInfo cAir = new clsCategoryDataInfo(emFileCategory.Air);
+            cAir.setFile(new[] { "a1.tif", "a2.tif" });
+            cAir.setChInfo("a1.tif", new[] { new stChCount("I0", 10), new stChCount("I1", 4) });
+            cAir.setChInfo("a2.tif", new[] { new stChCount("I0", 10), new stChCount("I1", 6) });
+            Assert.Equal(0.5, cAir.getAverageCh(null, 0, 1), 9);
         }
 
         [Fact]

@@ -492,10 +492,9 @@ namespace WAngler{
 //Average値の取得
             //Averageファイル情報の取得
             dSum = 0;
-            // _cChAve is given an object by the field initialiser and by every path that sets it,
-            // so this branch is normally the one taken; an empty average gives counts of 0 and a
-            // ratio of 0/0.
-            if (_cChAve != null) {
+            // _cChAve is never null (field initialiser, setFile), so an average with no channels
+            // counts as none and the per-file counts are averaged instead.
+            if (_cChAve != null && _cChAve.ChCount > 0) {
                 // Example: average I0 = 1000, I1 = 500, dark I0 = 100, I1 = 50 gives
                 // (500-50)/(1000-100) = 0.5.
                 double dI0 = _cChAve.getCh(iCol0Index).dCh - dDarkI0;
