@@ -679,7 +679,7 @@ namespace WAngler
                 for (Int32 i = 0; i < this.dgvMskRange.Rows.Count; i++)
                 {
                     bool bColChk = false;
-                    if (this.dgvMskRange[0, i] != null) 
+                    if (this.dgvMskRange[0, i].Value != null) 
                     { 
                         Console.WriteLine("{0}: {1}", i, this.dgvMskRange[0, i].Value.ToString());    
                     }
