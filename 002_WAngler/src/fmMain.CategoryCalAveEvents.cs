@@ -775,10 +775,10 @@ namespace WAngler
                     
                     string sCounterFile = "";
                     int iSel = -1;
-                    // The counter number is 1-based text, so it is turned into a 0-based list
-                    // index. For example, "2" selects m_arrCounterFile[1]. Text that is not a
-                    // number, or a value outside the list, leaves sCounterFile empty.
-                    if(int.TryParse(m_cAutorunBaseSample.CounterNo, out iSel))
+                    // The dialog's counter number is 1-based text, so it is turned into a 0-based
+                    // list index. For example, "2" selects m_arrCounterFile[1]. A value outside
+                    // the list leaves sCounterFile empty.
+                    if(int.TryParse(m_stAutorunInfo.sSampleCounterNo, out iSel))
                     {
                         iSel--;
                     }
@@ -787,9 +787,6 @@ namespace WAngler
                         sCounterFile = m_arrCounterFile[iSel];
                     }
 
-                    // The sample's counter number is replaced by the one from the dialog only
-                    // after the old number was used to look up sCounterFile. The file path
-                    // therefore comes from the number held before this change.
                     m_cAutorunBaseSample.CounterNo = m_stAutorunInfo.sSampleCounterNo;
                     m_cAutorunBaseSample.CounterFile = sCounterFile;
                     // The base sample is stored with no files. In auto mode the sample files are
