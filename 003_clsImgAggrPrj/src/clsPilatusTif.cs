@@ -408,8 +408,7 @@ namespace clsImgAggrPrj {
             ifdData.stTag = new stIFDTag();
             ifdData.stTag.iId = IFD_TAG[IFD_TAG_INDEX_IMGHEIGHT].iId;
             ifdData.stTag.sTag = IFD_TAG[IFD_TAG_INDEX_IMGHEIGHT].sTag;
-            // The data type 34 written for ImageLength is kept exactly as it stands.
-            ifdData.iDataType = 34;
+            ifdData.iDataType = 4;
             ifdData.iDataNum = 1;
             ifdData.iData = iHeight;
             m_arrIFDInfo.Add(ifdData);
