@@ -983,13 +983,13 @@ namespace WAngler
 			clsCategoryDataInfo cRet;
 			cRet = null;
 
-			// Only Subtract_2 selects the category data set.
 			switch (emMode)
 			{
 				case emCategoryMode.Subtract_2:
 					cDataAll = m_cCategoryData;
 					break;
 				case emCategoryMode.Average:
+					cDataAll = m_cCategoryData;
 					break;
 			}
 			cRet = cDataAll.getCategoryDataInfo(emCategory);
